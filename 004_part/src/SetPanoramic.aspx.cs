@@ -1,0 +1,62 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using EvreTix.BLL;
+
+public partial class manage_Panoramic_SetPanoramic : System.Web.UI.Page
+{
+    protected B_Admin admin = new B_Admin();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        admin.CheckIsLogin("");
+
+
+        string musicname = Request.Form["musicname"]; //背景音乐
+        string scanpic = Request.Form["ScanPic"]; //二维码图片
+        string mappic = Request.Form["MapPic"]; //平面图
+
+        string toplogo = "/" + Request.Form["TopLogo"];//LOGO上部图片路径
+        string defaulttoplogo = Request.Form["defaultTopLogo"]; //LOG上部图片默认路径
+        string logolink = Request.Form["LoGoLink"]; //LOGO跳转路径
+        string defaultlink = Request.Form["defaultlink"]; //LOGO上部LOGO路径  
+
+        string bottomlogo = "/" + Request.Form["BottomLogo"]; //LOGO下部图片路径
+        string defaultbottomlogo = Request.Form["DefaultBottomLogo"]; //LOG下部图片默认路径        
+        string bottomlogolink = Request.Form["BottomLogoLink"];   //LOGO下部LOGO路径
+        string defaultbottomlogolink = Request.Form["DefaultBottomLogoLink"]; //LOGO下部LOGO跳转路径
+
+
+        string inputbuttonpic = "/" + Request.Form["InputButtonPic"]; //入口按钮
+        string returnbuttonpic = "/" + Request.Form["ReturnButtonPic"]; //返回按钮
+        string otherbuttonpic = "/" + Request.Form["OtherButtonPic"];  //其他按钮
+        string automarquee = Request.Form["AutoMarquee"];  //自动漫游
+        string showmap = Request.Form["ShowMap"];  //显示地图
+
+        #region  设置配置文件项值
+
+        System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
+        strBuilder.AppendLine("<ScanName>" + musicname + "</ScanName>");
+        strBuilder.AppendLine("<ScanPic>" + scanpic + "</ScanPic>");
+        strBuilder.AppendLine("<MapPic>" + mappic + "</MapPic>");
+        strBuilder.AppendLine("<TopLogo>" + toplogo + "</TopLogo>");
+        strBuilder.AppendLine("<defaultTopLogo>" + defaulttoplogo + "</defaultTopLogo>");
+        strBuilder.AppendLine("<LoGoLink>" + logolink + "</LoGoLink>");
+        strBuilder.AppendLine("<defaultlink>" + defaultlink + "</defaultlink>");
+        strBuilder.AppendLine("<BottomLogo>" + bottomlogo + "</BottomLogo>");
+        strBuilder.AppendLine("<DefaultBottomLogo>" + defaultbottomlogo + "</DefaultBottomLogo>");
+        strBuilder.AppendLine("<BottomLogoLink>" + bottomlogolink + "</BottomLogoLink>");
+        strBuilder.AppendLine("<DefaultBottomLogoLink>" + defaultbottomlogolink + "</DefaultBottomLogoLink>");
+        strBuilder.AppendLine("<InputButtonPic>" + inputbuttonpic + "</InputButtonPic>");
+        strBuilder.AppendLine("<ReturnButtonPic>" + returnbuttonpic + "</ReturnButtonPic>");
+        strBuilder.AppendLine("<OtherButtonPic>" + otherbuttonpic + "</OtherButtonPic>");
+        strBuilder.AppendLine("<AutoMarquee>" + automarquee + "</AutoMarquee>");
+        strBuilder.AppendLine("<ShowMap>" + showmap + "</ShowMap>");
+        this.xmlcontent.Value = strBuilder.ToString();
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+public partial class manage_Flex_AddProteat : System.Web.SessionState.IRequiresSessionState
+{
+    protected global::System.Web.UI.WebControls.Label LblTitle;
+    protected global::System.Web.UI.WebControls.TextBox productname;
+    protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
+    protected global::System.Web.UI.WebControls.DropDownList p_Type;
+    protected global::System.Web.UI.WebControls.DropDownList p_DoublePage;
+    protected global::System.Web.UI.WebControls.DropDownList p_IspageTemplate;
+    protected global::System.Web.UI.WebControls.TextBox p_num;
+    protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
+    protected global::System.Web.UI.WebControls.TextBox p_info;
+    protected global::System.Web.UI.HtmlControls.HtmlTableRow Encrypt;
+    protected global::System.Web.UI.WebControls.Button EBtnSubmit;
+    protected global::System.Web.UI.WebControls.HiddenField hiddenid;
+}

@@ -1,0 +1,16 @@
+public partial class manage_Flex_Addclass : System.Web.SessionState.IRequiresSessionState
+{
+    protected global::System.Web.UI.WebControls.Label LblTitle;
+    protected global::System.Web.UI.WebControls.TextBox classname;
+    protected global::System.Web.UI.WebControls.TextBox classnum;
+    protected global::System.Web.UI.WebControls.DropDownList cl_PClass;
+    protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
+    protected global::System.Web.UI.WebControls.TextBox G1;
+    protected global::System.Web.UI.WebControls.TextBox G2;
+    protected global::System.Web.UI.WebControls.DropDownList paiban;
+    protected global::System.Web.UI.WebControls.HiddenField cl_Class;
+    protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
+    protected global::System.Web.UI.HtmlControls.HtmlTableRow Encrypt;
+    protected global::System.Web.UI.WebControls.Button EBtnSubmit;
+    protected global::System.Web.UI.WebControls.HiddenField hiddenid;
+}
