@@ -12,4 +12,9 @@ public partial class Common_Commenu : System.Web.UI.MasterPage
     {
 
     }
+
+    public void SetBreadCrumb(string html)
+    {
+        EvreTix.Common.Call.SetBreadCrumb(this, html);
+    }
 }

@@ -12,7 +12,7 @@ using EvreTix.BLL;
 using EvreTix.Model;
 using EvreTix.SQLDAL;
 
-public partial class manage_Flex_Chart : CustomerPageAction
+public partial class manage_Flex_AddChart : CustomerPageAction
 {
     ChartCall chart = new ChartCall();
     protected void Page_Load(object sender, EventArgs e)

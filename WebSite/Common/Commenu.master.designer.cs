@@ -1,0 +1,4 @@
+public partial class Common_Commenu
+{
+    protected global::System.Web.UI.WebControls.Literal BreadCrumb;
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Design_Diag_GalleryGrid_edit" %>
