@@ -6,7 +6,8 @@ namespace EvreTix.Common
 {
     /// <summary>
     /// IIS ignores letter case in paths and the site relies on it; the host here does not.
-    /// A request whose file or folder exists only when case is ignored is rewritten to the real-case path.
+    /// A request whose file or folder exists only when case is ignored is rewritten to the real-case path
+    /// (a folder's to its Default.aspx).
     /// </summary>
     public class PathCaseModule : IHttpModule
     {
@@ -49,13 +50,20 @@ namespace EvreTix.Common
                 real = Path.Combine(real, found);
                 result += "/" + found;
             }
-            if (path.EndsWith("/"))
+            if (Directory.Exists(real))
             {
-                result += "/";
+                // A folder: as Mono's server does for a real-case one, add the slash, then the default page.
+                if (!path.EndsWith("/"))
+                {
+                    context.Response.Redirect(result + "/" + request.Url.Query);
+                    return;
+                }
+                string page = Find(real, "Default.aspx");
+                result += page == null ? "/" : "/" + page;
             }
             if (result != path)
             {
-                context.RewritePath(result + request.PathInfo, false);
+                context.RewritePath(result, false);
             }
         }
 
