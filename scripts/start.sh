@@ -5,6 +5,8 @@
 set -euo pipefail
 source "$(dirname "${BASH_SOURCE[0]}")/settings.sh"
 cd "$ROOT"
+# the servers must not inherit a caller's open files (a lock held by flock would stay held)
+for fd in $(ls /proc/$$/fd); do [ "$fd" -gt 2 ] && eval "exec $fd>&-" 2>/dev/null || true; done
 fresh=0
 for arg in "$@"
 do

@@ -122,7 +122,7 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
             words = chkImg.Split(',');
             foreach (string s in words)
             {
-                if (s.Length == 0 || s == "." || s == ".." || s.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+                if (s.Length == 0 || s == "." || s == ".." || s.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || s.IndexOf('\\') >= 0)
                 {
                     continue;
                 }
@@ -203,12 +203,12 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
         {
             this.Nextpage.Enabled = true;
         }
+        this.txtPage.Text = pds.PageSize.ToString();
         this.Toppage.Text = "<a href=?txtPage=" + this.txtPage.Text + "&Currentpage=0" + ">首页</a>";
         this.Nextpage.Text = "<a href=?txtPage=" + this.txtPage.Text + "&Currentpage=" + upindex.ToString() + ">上一页</a>";
         this.Downpage.Text = "<a href=?txtPage=" + this.txtPage.Text + "&Currentpage=" + downindex.ToString() + ">下一页</a>";
         this.Endpage.Text = "<a href=?txtPage=" + this.txtPage.Text + "&Currentpage=" + countindex.ToString() + ">尾页</a>";
         this.Nowpage.Text = pageindex.ToString();
-        this.txtPage.Text = pds.PageSize.ToString();
         this.PageSize.Text = count.ToString();
         this.DropDownList1.Items.Clear();
         for (int j = 1; j <= count; j++)
@@ -268,7 +268,7 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin("");
         string loginname = badmin.GetAdminLogin().UserName;
-        DirectoryInfo Directory = new DirectoryInfo(Server.MapPath(SiteConfig.SiteOption.UploadDir + "/ADImageCenter/" + loginname));
+        DirectoryInfo Directory = new DirectoryInfo(Server.MapPath("/" + SiteConfig.SiteOption.UploadDir + "/ADImageCenter/" + loginname));
         if (System.IO.Directory.Exists(Server.MapPath("/" + SiteConfig.SiteOption.UploadDir + "/ADImageCenter/" + loginname)))
         {
             FileInfo[] Filelist = Directory.GetFiles();

@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.IO;
 using EvreTix.Components;
 using EvreTix.BLL;
+using EvreTix.Common;
 
 public partial class manage_Flex_MyWork : CustomerPageAction
 {
@@ -259,13 +260,13 @@ public partial class manage_Flex_MyWork : CustomerPageAction
         {
             Nextpage.Enabled = true;
         }
+        txtPage.Text = pds.PageSize.ToString();
         Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=0>首页</a>";
         Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + uppage.ToString() + ">上一页</a>";
         Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + nextpage.ToString() + ">下一页</a>";
         Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + downpage.ToString() + ">尾页</a>";
 
         Nowpage.Text = currentpage.ToString();
-        txtPage.Text = pds.PageSize.ToString();
         PageSize.Text = PageCount.ToString();
 
         DropDownList1.Items.Clear();
