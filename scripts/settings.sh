@@ -11,7 +11,7 @@ MAILDIR="$RUN_DIR/Maildir"
 LOG_DIR="$RUN_DIR/logs"
 SITE_URL="http://127.0.0.1:$SITE_PORT/"
 # Uploaded and generated files the site writes under WebSite/ (deleted by start.sh --fresh)
-RUN_DATA=(WebSite/UploadFiles)
+RUN_DATA=(WebSite/UploadFiles/ADImageCenter WebSite/ClientBin/Magazine)
 ADMIN_NAME=admin
 ADMIN_PASSWORD='EvreTix@2026'
 CONFIG=Debug

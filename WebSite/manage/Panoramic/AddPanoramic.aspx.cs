@@ -78,9 +78,9 @@ public partial class manage_Panoramic_AddPanoramic : CustomerPageAction
     protected void Button1_Click(object sender, EventArgs e)
     {
         M_DPanoramic model = new M_DPanoramic();
-        if (Request.Form["pid"] != null)
+        if (pid.Value != "")
         {
-            int PID = DataConverter.CLng(Request.Form["pid"]);
+            int PID = DataConverter.CLng(pid.Value);
             model = dpll.GetSelect(PID);
         }
         model.Addtime = DateTime.Now;//添加时间
@@ -124,7 +124,7 @@ public partial class manage_Panoramic_AddPanoramic : CustomerPageAction
         string strAutoplay = AutoPlayMusic.Checked ? "1" : "0";//自动播放
         sb.AppendLine("<autoplay>" + strAutoplay + "</autoplay>");
         model.PanoramicViewList = sb.ToString();
-        if (Request.Form["pid"] == null)
+        if (pid.Value == "")
         {
             dpll.GetInsert(model);
             function.WriteSuccessMsg("添加成功!", "PanoramicManage.aspx",3000);

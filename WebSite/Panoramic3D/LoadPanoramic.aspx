@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Panoramic3D_LoadPanoramic" %>

@@ -1,0 +1,4 @@
+public partial class manage_Panoramic_SetPanoramic
+{
+    protected global::System.Web.UI.WebControls.HiddenField xmlcontent;
+}

@@ -1,0 +1,18 @@
+-- Panoramas and their music library (issue 5)
+CREATE TABLE ZL_DMusic (
+    id INT IDENTITY(1,1) PRIMARY KEY,
+    MusicName NVARCHAR(100) NOT NULL DEFAULT '',
+    MusicUrl NVARCHAR(255) NOT NULL DEFAULT '',
+    IsTrue INT NOT NULL DEFAULT 1,
+    AddTime DATETIME DEFAULT GETDATE()
+)
+GO
+CREATE TABLE ZL_DPanoramic (
+    id INT IDENTITY(1,1) PRIMARY KEY,
+    PanoramicName NVARCHAR(100) NOT NULL DEFAULT '',
+    PanoramicViewList NTEXT,
+    Addtime DATETIME DEFAULT GETDATE(),
+    Istrue INT NOT NULL DEFAULT 1,
+    OrderBy INT NOT NULL DEFAULT 0
+)
+GO
