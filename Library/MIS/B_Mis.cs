@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using EvreTix.SQLDAL;
+
+namespace EvreTix.BLL
+{
+    /// <summary>Goals (ZL_Mis): a top goal has ParentID 0, its children carry its ID.</summary>
+    public class B_Mis
+    {
+        public DataTable Sel(string where, string order)
+        {
+            string sql = "SELECT * FROM ZL_Mis";
+            if (!string.IsNullOrEmpty(where))
+                sql += " WHERE " + where;
+            if (!string.IsNullOrEmpty(order))
+                sql += " ORDER BY " + order;
+            return SqlHelper.ExecuteTable(sql);
+        }
+
+        /// <summary>The member's top goals of this type (all types when empty) whose title holds every word of key.</summary>
+        public DataTable selbytitle(string userName, string type, string key)
+        {
+            string where = "ParentID=0 AND Inputer=@Inputer";
+            List<SqlParameter> sp = new List<SqlParameter>();
+            sp.Add(new SqlParameter("@Inputer", userName));
+            if (!string.IsNullOrEmpty(type))
+            {
+                where += " AND Type=@Type";
+                sp.Add(new SqlParameter("@Type", type));
+            }
+            string[] words = (key ?? "").Split(new[] { ' ', '\u3000' }, System.StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < words.Length; i++)
+            {
+                where += " AND Title LIKE @Key" + i;
+                sp.Add(new SqlParameter("@Key" + i, "%" + words[i] + "%"));
+            }
+            return SqlHelper.ExecuteTable("SELECT * FROM ZL_Mis WHERE " + where + " ORDER BY ID desc", sp.ToArray());
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public partial class MIS_Target_memoList
+{
+    protected global::System.Web.UI.WebControls.Repeater Repeater3;
+}

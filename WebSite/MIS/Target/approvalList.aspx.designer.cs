@@ -1,0 +1,4 @@
+public partial class MIS_Target_ApprovalList
+{
+    protected global::System.Web.UI.WebControls.Repeater Repeater3;
+}

@@ -1,0 +1,4 @@
+public partial class MIS_Target_mailList
+{
+    protected global::System.Web.UI.WebControls.Repeater Repeater3;
+}
