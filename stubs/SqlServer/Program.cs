@@ -9,7 +9,8 @@
 //   SELECT [DISTINCT] TOP n | TOP (n) ... -> SELECT ... LIMIT n (at the end of the statement or
 //     of the enclosing parentheses)
 //   GETDATE() -> datetime('now','localtime') (DEFAULT GETDATE() gets parentheses)
-//   DATEDIFF(unit, a, b) -> boundaries crossed, via strftime (year/month/day/hour/minute/second)
+//   DATEDIFF(unit, a, b) -> boundaries crossed, via strftime (year/month/day/hour/minute/second);
+//     a date written with '/' (yyyy/MM/dd) reads as one with '-'
 //   DATEADD(unit, n, d) -> datetime(d, n || ' units')
 //   CONVERT(type, x [, style]) -> CAST(x AS type), or substr(.., 1, n) for (n)(var)char(n)
 //   SCOPE_IDENTITY(), @@IDENTITY -> last_insert_rowid(); @@ROWCOUNT -> changes()

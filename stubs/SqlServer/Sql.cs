@@ -164,7 +164,7 @@ static class Sql
                     "second" or "ss" or "s" => ("seconds", "%Y-%m-%d %H:%M:%S", 1),
                     _ => ("days", "%Y-%m-%d", 86400),
                 };
-                string Part(string p, string v) => $"strftime('{p}', {v})";
+                string Part(string p, string v) => $"strftime('{p}', replace({v}, '/', '-'))";
                 r = f == "DATEADD" ? $"datetime({a[2]}, ({a[1]}) || ' {unit}')"
                     : div > 0 ? $"((strftime('%s', {Part(fmt, a[2])}) - strftime('%s', {Part(fmt, a[1])})) / {div})"
                     : unit == "years" ? $"({Part("%Y", a[2])} - {Part("%Y", a[1])})"

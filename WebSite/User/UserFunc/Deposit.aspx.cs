@@ -105,6 +105,7 @@ public partial class User_UserFunc_Deposit : System.Web.UI.Page
         #region 增加会员明细
         B_History.Insert(new M_UserExpHis
         {
+            UserID = mu.UserID,
             score = Money,
             detail = "资金转入帐户余额,增加" + Money,
             ScoreType = 3

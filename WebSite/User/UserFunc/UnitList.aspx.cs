@@ -11,6 +11,7 @@ using EvreTix.SQLDAL;
 using EvreTix.Model;
 using EvreTix.BLL.User;
 using EvreTix.BLL.CreateJS;
+using EvreTix.Common;
 
 public partial class User_UserFunc_UnitList : System.Web.UI.Page
 {

@@ -63,6 +63,7 @@ public partial class manage_Flex_ClassManage : CustomerPageAction
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "", "alert('删除成功！');", true);
                 break;
         }
+        DataBind();
     }
     public string GetPname(object pclass)
     {

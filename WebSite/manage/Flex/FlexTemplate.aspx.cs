@@ -67,6 +67,7 @@ public partial class manage_Flex_FlexTemplate : CustomerPageAction
                 //调用提示框
                 break;
         }
+        DataBind();
     }
     protected string GetClass(object Mu_Class)
     {

@@ -107,9 +107,9 @@ public class manage_Mail : CustomerPageAction
     {
         int iCurrPage, iTotPage;
         int CurrentPage = 0;
-        if (Request.Form["DropDownList1"] != null)
+        if (Request.Form[DropDownList1.UniqueID] != null)
         {
-            CurrentPage = System.Convert.ToInt32(Request.Form["DropDownList1"]);
+            CurrentPage = System.Convert.ToInt32(Request.Form[DropDownList1.UniqueID]);
         }
         else
         {
@@ -131,9 +131,9 @@ public class manage_Mail : CustomerPageAction
         {
             pgcs.PageSize = System.Convert.ToInt32(Request.QueryString["txtPage"]);
         }
-        if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
+        if (Request.Form[txtPage.UniqueID] != null && Request.Form[txtPage.UniqueID] != "")
         {
-            pgcs.PageSize = System.Convert.ToInt32(Request.Form["txtPage"]);
+            pgcs.PageSize = System.Convert.ToInt32(Request.Form[txtPage.UniqueID]);
         }
         pgcs.CurrentPageIndex = (iCurrPage - 1);//设置页面数 
         if (dtTemp != null)
@@ -263,7 +263,7 @@ public class manage_Mail : CustomerPageAction
         FileStream fileStream = new FileStream(filepath + FileName, FileMode.Open, FileAccess.Read);
 
 
-        StreamReader reader = new StreamReader(fileStream, Encoding.Default);
+        StreamReader reader = new StreamReader(fileStream, Encoding.GetEncoding("GB2312"));
 
         try
         {

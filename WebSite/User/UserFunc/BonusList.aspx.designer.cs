@@ -1,0 +1,4 @@
+public partial class User_UserFunc_BonusList : System.Web.SessionState.IRequiresSessionState
+{
+    protected global::Controls.ExGridView EGV;
+}
