@@ -138,9 +138,8 @@ public class MailTests
         p = await b.Post(p, null, ("__EVENTTARGET", Name(p, "_Type")), ("Type", type.ToString()));
         Assert.Equal(2, p.Doc.QuerySelectorAll("select[multiple] option").Length);
 
-        // none selected: a browser posts no value for the list (the helper would post its first option)
-        var none = new Page(p.Url, p.Status, p.Html.Replace("name=\"ctl00$Content$txtSendTo\"", ""));
-        var r = await b.Post(none, "BtnSend", ("TxtSubject", "All" + U), ("RadlPriority", "2"));
+        // none selected: the list posts no value
+        var r = await b.Post(p, "BtnSend", ("TxtSubject", "All" + U), ("RadlPriority", "2"));
         Assert.Contains("发送成功2封邮件，发送失败0封邮件", r.Text);
         r = await b.Post(p, "BtnSend", ("TxtSubject", "Sel" + U), ("txtSendTo", one.ToString()));
         Assert.Contains("发送成功1封邮件，发送失败0封邮件", r.Text);

@@ -109,8 +109,9 @@ public class Browser
                 data.Add((name, i.GetAttribute("value") ?? (i.Type is "checkbox" or "radio" ? "on" : "")));
             else if (e is IHtmlTextAreaElement t)
                 data.Add((name, t.TextContent));
-            else if (e is IHtmlSelectElement s && (s.Options.FirstOrDefault(o => o.HasAttribute("selected")) ?? s.Options.FirstOrDefault()) is { } o)
-                data.Add((name, o.GetAttribute("value") ?? o.TextContent));
+            else if (e is IHtmlSelectElement s)
+                foreach (var o in s.IsMultiple ? s.Options.Where(o => o.HasAttribute("selected")) : s.Options.Where(o => o.HasAttribute("selected")).Concat(s.Options).Take(1))
+                    data.Add((name, o.GetAttribute("value") ?? o.TextContent));
         }
         foreach (var (n, v) in fields)
         {
