@@ -6,7 +6,7 @@ set -euo pipefail
 source "$(dirname "${BASH_SOURCE[0]}")/settings.sh"
 cd "$ROOT"
 # the servers must not inherit a caller's open files (a lock held by flock would stay held)
-for fd in $(ls /proc/$$/fd); do [ "$fd" -gt 2 ] && eval "exec $fd>&-" 2>/dev/null || true; done
+for fd in $(ls /proc/$$/fd); do [ "$fd" -gt 2 ] && [ "$fd" -lt 255 ] && eval "exec $fd>&-" 2>/dev/null || true; done
 fresh=0
 for arg in "$@"
 do
@@ -44,20 +44,29 @@ start()
         echo "$name: port $port is already in use" >&2
         exit 1
     fi
-    nohup "$@" > "$log" 2>&1 < /dev/null &
-    echo $! > "$RUN_DIR/$name.pid"
-    for _ in $(seq 1 300)
+    local try pid
+    for try in 1 2
     do
-        if port_open "$port"
-        then
-            echo "$name: listening on 127.0.0.1:$port"
-            return 0
-        fi
-        if ! kill -0 "$(cat "$RUN_DIR/$name.pid")" 2>/dev/null
-        then
-            break
-        fi
-        sleep 0.2
+        nohup "$@" > "$log" 2>&1 < /dev/null &
+        pid=$!
+        echo "$pid" > "$RUN_DIR/$name.pid"
+        for _ in $(seq 1 300)
+        do
+            if port_open "$port"
+            then
+                echo "$name: listening on 127.0.0.1:$port"
+                return 0
+            fi
+            if ! kill -0 "$pid" 2>/dev/null
+            then
+                local status=0
+                wait "$pid" || status=$?
+                echo "$name exited with status $status (try $try)" >&2
+                break
+            fi
+            sleep 0.2
+        done
+        kill "$pid" 2>/dev/null || true
     done
     echo "$name did not start; the end of $log:" >&2
     tail -n 30 "$log" >&2
