@@ -10,12 +10,7 @@ namespace EvreTix.BLL
     {
         public DataTable Sel(string where, string order)
         {
-            string sql = "SELECT * FROM ZL_Mis";
-            if (!string.IsNullOrEmpty(where))
-                sql += " WHERE " + where;
-            if (!string.IsNullOrEmpty(order))
-                sql += " ORDER BY " + order;
-            return SqlHelper.ExecuteTable(sql);
+            return SqlHelper.SelectTable("*", "ZL_Mis", where, order);
         }
 
         /// <summary>The member's top goals of this type (all types when empty) whose title holds every word of key.</summary>

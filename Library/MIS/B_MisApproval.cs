@@ -8,12 +8,7 @@ namespace EvreTix.BLL
     {
         public DataTable Sel(string where, string order)
         {
-            string sql = "SELECT * FROM ZL_MisApproval";
-            if (!string.IsNullOrEmpty(where))
-                sql += " WHERE " + where;
-            if (!string.IsNullOrEmpty(order))
-                sql += " ORDER BY " + order;
-            return SqlHelper.ExecuteTable(sql);
+            return SqlHelper.SelectTable("*", "ZL_MisApproval", where, order);
         }
     }
 }

@@ -9,12 +9,7 @@ namespace EvreTix.BLL
     {
         public DataTable Sel(string where, string order, SqlParameter[] sp)
         {
-            string sql = "SELECT * FROM ZL_MisInfo";
-            if (!string.IsNullOrEmpty(where))
-                sql += " WHERE " + where;
-            if (!string.IsNullOrEmpty(order))
-                sql += " ORDER BY " + order;
-            return SqlHelper.ExecuteTable(sql, sp);
+            return SqlHelper.SelectTable("*", "ZL_MisInfo", where, order, sp);
         }
 
         /// <summary>UPDATE ZL_MisInfo SET set WHERE where, with the parameters both name.</summary>

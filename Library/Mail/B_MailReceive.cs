@@ -32,7 +32,7 @@ namespace EvreTix.BLL
 
         public DataTable Sel(string where, string order)
         {
-            return B_MailType.SelTable("*", Tb, where, order);
+            return SqlHelper.SelectTable("*", Tb, where, order);
         }
 
         public DataTable SelByField(string field, string value)

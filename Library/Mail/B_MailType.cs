@@ -8,17 +8,6 @@ namespace EvreTix.BLL
     /// <summary>Types of the mailing list's addresses (ZL_MailType).</summary>
     public class B_MailType
     {
-        /// <summary>The rows of a table; where and order are SQL the callers build.</summary>
-        internal static DataTable SelTable(string fields, string table, string where, string order)
-        {
-            string sql = "SELECT " + fields + " FROM " + table;
-            if (!string.IsNullOrEmpty(where))
-                sql += " WHERE " + where;
-            if (!string.IsNullOrEmpty(order))
-                sql += " ORDER BY " + order;
-            return SqlHelper.ExecuteTable(sql);
-        }
-
         public DataTable Sel()
         {
             return Sel("", "ID");
@@ -26,7 +15,7 @@ namespace EvreTix.BLL
 
         public DataTable Sel(string where, string order)
         {
-            return SelTable("ID,TypeName", "ZL_MailType", where, order);
+            return SqlHelper.SelectTable("ID,TypeName", "ZL_MailType", where, order);
         }
 
         /// <summary>1 when the type was added.</summary>
@@ -52,7 +41,7 @@ namespace EvreTix.BLL
     {
         public DataTable Sel(string where, string order)
         {
-            return B_MailType.SelTable("ID,TempName,Content", "ZL_MailTemp", where, order);
+            return SqlHelper.SelectTable("ID,TempName,Content", "ZL_MailTemp", where, order);
         }
     }
 

@@ -79,15 +79,21 @@ namespace EvreTix.SQLDAL
             return ExecuteNonQuery(CommandType.Text, sql, cmdParms);
         }
 
-        /// <summary>Joins tableA (alias A) with tableB (alias B) on the given condition.</summary>
-        public static DataTable JoinQuery(string fields, string tableA, string tableB, string on, string where, string order, params SqlParameter[] cmdParms)
+        /// <summary>SELECT fields FROM table, with where and order (SQL the callers build) when they are not empty.</summary>
+        public static DataTable SelectTable(string fields, string table, string where, string order, params SqlParameter[] cmdParms)
         {
-            string sql = "SELECT " + fields + " FROM " + tableA + " A LEFT JOIN " + tableB + " B ON " + on;
+            string sql = "SELECT " + fields + " FROM " + table;
             if (!string.IsNullOrEmpty(where))
                 sql += " WHERE " + where;
             if (!string.IsNullOrEmpty(order))
                 sql += " ORDER BY " + order;
             return ExecuteTable(CommandType.Text, sql, cmdParms);
+        }
+
+        /// <summary>Joins tableA (alias A) with tableB (alias B) on the given condition.</summary>
+        public static DataTable JoinQuery(string fields, string tableA, string tableB, string on, string where, string order, params SqlParameter[] cmdParms)
+        {
+            return SelectTable(fields, tableA + " A LEFT JOIN " + tableB + " B ON " + on, where, order, cmdParms);
         }
     }
 }
