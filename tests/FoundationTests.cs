@@ -1,12 +1,10 @@
 // Issue 2: signing in, the admin gate, the Design redirects.
 public class FoundationTests
 {
-    static string Md5(string s) => Convert.ToHexStringLower(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(s)));
-
     static string NewMember()
     {
         var name = "fm" + Guid.NewGuid().ToString("N")[..10];
-        Site.Exec("INSERT INTO ZL_User (UserName, UserPwd, Email) VALUES (@n, @p, @e)", ("n", name), ("p", Md5("pw-" + name)), ("e", name + "@x.local"));
+        Site.NewMember(name, "pw-" + name);
         return name;
     }
 

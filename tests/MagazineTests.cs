@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
@@ -17,8 +15,7 @@ public class MagazineTests
     static async Task<(int id, Browser b)> Member()
     {
         string name = Tag + "u" + Interlocked.Increment(ref seq);
-        Site.Exec("INSERT INTO ZL_User (UserName, UserPwd) VALUES (@n, @p)", ("@n", name), ("@p", Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("pw")))));
-        return (Id("SELECT UserID FROM ZL_User WHERE UserName=@n", ("@n", name)), await Site.Member(name, "pw"));
+        return (Site.NewMember(name), await Site.Member(name, "pw"));
     }
 
     static async Task<(Page, int)> Create(Browser b, int uid, string name)

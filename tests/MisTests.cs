@@ -1,6 +1,3 @@
-using System.Security.Cryptography;
-using System.Text;
-
 // Issue 7: goals (MIS) of a member: goal page, memo/mail/approval lists, quoting a memo.
 public class MisTests
 {
@@ -14,8 +11,7 @@ public class MisTests
     static (int id, string name) User()
     {
         string name = Tag + "u" + Interlocked.Increment(ref seq);
-        Site.Exec("INSERT INTO ZL_User (UserName, UserPwd) VALUES (@n, @p)", ("@n", name), ("@p", Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("pw")))));
-        return (Id("SELECT UserID FROM ZL_User WHERE UserName=@n", ("@n", name)), name);
+        return (Site.NewMember(name), name);
     }
 
     static int Goal(string inputer, string title, int parent = 0, int rate = 0, int status = 0, int type = 1)

@@ -15,13 +15,11 @@ public class MoneyTests
     static string Target(AngleSharp.Dom.IParentNode n, string id) => Regex.Match(n.QuerySelector($"a[id*={id}]").GetAttribute("href"), "'([^']+)'").Groups[1].Value;
     static async Task<string> Say(Browser b, Page p, string button, params (string, string)[] f) => (await b.Post(p, button, f)).Text;
 
-    // A member (password "pw", its MD5 in ZL_User) with ("Column", value) settings.
+    // A member (password "pw") with ("Column", value) settings.
     static (int id, string name) User(int parent = 0, params (string col, object v)[] set)
     {
         string name = Tag + "u" + Interlocked.Increment(ref seq);
-        Site.Exec("INSERT INTO ZL_User (UserName, UserPwd, Email, ParentUserID) VALUES (@n, @p, @e, @par)", ("@n", name),
-            ("@p", "8fe4c11451281c094a6578e6ddbf5eed"), ("@e", name + "@x.test"), ("@par", parent.ToString()));
-        int id = N("SELECT UserID FROM ZL_User WHERE UserName=@n", ("@n", name));
+        int id = Site.NewMember(name, parentUserID: parent.ToString());
         foreach (var (c, v) in set)
             Site.Exec($"UPDATE ZL_User SET {c}=@v WHERE UserID=@id", ("@v", v), ("@id", id));
         return (id, name);

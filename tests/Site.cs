@@ -35,6 +35,14 @@ public static class Site
 
     public static object Scalar(string sql, params (string, object)[] args) => Run(sql, args, c => c.ExecuteScalar() is var v && v is DBNull ? null : v);
 
+    // A member with this name and password (kept, as the site keeps it, as lower-case hex MD5): his UserID.
+    public static int NewMember(string name, string password = "pw", string email = null, string parentUserID = "0")
+    {
+        Exec("INSERT INTO ZL_User (UserName, UserPwd, Email, ParentUserID) VALUES (@n, @p, @e, @par)", ("n", name),
+            ("p", Convert.ToHexStringLower(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(password)))), ("e", email ?? name + "@x.test"), ("par", parentUserID));
+        return Convert.ToInt32(Scalar("SELECT UserID FROM ZL_User WHERE UserName=@n", ("n", name)));
+    }
+
     // Raw mails the SMTP stand-in stored in run/Maildir/new (or env MAILDIR).
     public static string[] Mails()
     {
