@@ -73,7 +73,6 @@ start()
     exit 1
 }
 
-SQL_DLL="$(dotnet msbuild stubs/SqlServer/SqlServer.csproj -nologo -p:Configuration="$CONFIG" -getProperty:TargetPath)"
 start sql "$SQL_PORT" "$LOG_DIR/sql.log" \
     dotnet "$SQL_DLL" --port "$SQL_PORT" --db "$DB_FILE" --schema db
 

@@ -3,7 +3,6 @@
 set -euo pipefail
 source "$(dirname "${BASH_SOURCE[0]}")/settings.sh"
 cd "$ROOT"
-bash scripts/stop.sh
 trap 'bash scripts/stop.sh --quiet' EXIT
 bash scripts/start.sh --fresh
 status=0
