@@ -22,14 +22,13 @@
             for (var i = list.options.length - 1; i >= 0; i--) { if (list.options[i].selected) list.remove(i); }
         }
         // the items of both lists are posted as the comma-joined fields PanoramicViewList_music and PanoramicViewList_View
-        theForm.onsubmit = function () {
+        document.forms[0].addEventListener("submit", function () {
             var ids = ["PanoramicViewList_music", "music_items", "PanoramicViewList_View", "view_items"];
             for (var i = 0; i < ids.length; i += 2) {
                 var list = document.getElementById(ids[i]), values = [];
                 for (var j = 0; j < list.options.length; j++) { values.push(list.options[j].value); list.options[j].selected = false; }
                 document.getElementById(ids[i + 1]).value = values.join(",");
             }
-            return true;
-        };
+        });
     </script>
 </asp:Content>
