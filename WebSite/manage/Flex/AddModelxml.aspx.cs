@@ -43,7 +43,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         {
             string[] arr1 = mgg.Split(new String[] { "|" }, StringSplitOptions.None);
             string[] arr2 = yurl.Split(new String[] { "|" }, StringSplitOptions.None);
-            Image1.ImageUrl = SiteConfig.SiteOption.UploadDir + arr2[1];
+            Image1.ImageUrl = "/" + SiteConfig.SiteOption.UploadDir + arr2[1];
             float ik = 580f / DataConverter.CLng(arr1[0].ToString());
             float imgwidth = DataConverter.CLng(arr1[1]) * ik;
             float imgheigh = DataConverter.CLng(arr1[0]) * ik;

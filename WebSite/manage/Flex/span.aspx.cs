@@ -38,7 +38,7 @@ public partial class manage_Flex_span : CustomerPageAction
             {
                 string[] strtemp = ImageUrl.Split(new char[] { '|' });
 
-                Image1.ImageUrl = SiteConfig.SiteOption.UploadDir + strtemp[1];
+                Image1.ImageUrl = "/" + SiteConfig.SiteOption.UploadDir + strtemp[1];
             }
         }
     }
