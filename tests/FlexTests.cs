@@ -14,7 +14,7 @@ public class FlexTests
     static int Class(string n, int p) => Ins("INSERT INTO ZL_MuClass (cl_Name,cl_PClass) VALUES (@n,@p)", ("@n", Tag + n), ("@p", p));
     static int Temp(string n, int c, int p) =>
         Ins("INSERT INTO ZL_MuTemp (Mu_Title,Mu_Class,Mu_PClass,Mu_Guige) VALUES (@n,@c,@p,'1160|800')", ("@n", Tag + n), ("@c", c), ("@p", p));
-    static int PageRow(int t) => Ins("INSERT INTO ZL_MuPage (U_Tid,U_PageUrl) VALUES (@t,'x1.jpg|x2.jpg')", ("@t", t));
+    static int PageRow(int t) => Ins("INSERT INTO ZL_MuPage (U_Tid,U_PageUrl) VALUES (@t,'x1.jpg|nopic.gif')", ("@t", t));
     static IElement Row(Page p, string text) => p.Doc.QuerySelectorAll("tr").First(r => r.TextContent.Contains(Tag + text));
     // deletes the row showing Tag + text by its del1 link, then the rows x and y by their checkboxes (Button3)
     static async Task Deletes(Browser b, Page list, string text, string idIn, int id, int x, int y)
@@ -31,12 +31,12 @@ public class FlexTests
     public async Task Products_AddEditPageDelete()
     {
         var b = await Site.Admin();
-        Assert.Contains("添加成功", (await b.Post(await b.Get(F + "Addproduct.aspx"), "EBtnSubmit", ("productname", Tag + "p"), ("p_Type", "2"), ("p_num", "7"))).Text);
+        Assert.Contains("添加成功", (await b.Post(await b.Get(F + "Addproduct.aspx"), "EBtnSubmit", ("productname", Tag + "p"), ("p_Type", "2"), ("p_num", "7"), ("p_info", "d"))).Text);
         int id = Convert.ToInt32(Site.Scalar("SELECT p_ID FROM ZL_MuProduct WHERE p_Name=@n AND p_Type=2 AND p_num=7", ("@n", Tag + "p")));
         var edit = await b.Get(F + $"Addproduct.aspx?menu=edit&id={id}");
         Assert.Equal("2", Sel(edit, "p_Type"));
         Assert.Contains("修改成功", (await b.Post(edit, "EBtnSubmit", ("productname", Tag + "q"), ("p_Type", "3"))).Text);
-        Assert.Equal(1, N("ZL_MuProduct WHERE p_ID=@id AND p_Name=@n AND p_Type=3", ("@id", id), ("@n", Tag + "q")));
+        Assert.Equal(1, N("ZL_MuProduct WHERE p_ID=@id AND p_Name=@n AND p_Type=3 AND p_info='d'", ("@id", id), ("@n", Tag + "q")));
 
         var more = Enumerable.Range(0, 11).Select(i => Product("n" + i)).ToArray();
         var list = await b.Get(F + "ProductManage.aspx");
@@ -129,7 +129,9 @@ public class FlexTests
         int p = Product("xp"), t = Temp("xt", Class("xc", p), p), id = PageRow(t);
         var b = await Site.Admin();
         var page = await b.Get(F + $"AddModelxml.aspx?id={id}");
-        Assert.Matches("height: ?580px.*width: ?400px", page.Doc.QuerySelector("img[src$='UploadFiles/x2.jpg']").GetAttribute("style"));
+        var img = page.Doc.QuerySelector("img[src$='UploadFiles/nopic.gif']");
+        Assert.Matches("height: ?580px.*width: ?400px", img.GetAttribute("style"));
+        Assert.Equal(200, (await b.Get(new Uri(page.Url, img.GetAttribute("src")).ToString())).Status);
 
         string El(string n, string color) => $"<IMG id=\"{n}\" style=\"top: 20px; left: 30px; width: 100px; height: 50px;{color}\">";
         string html = "<P>x</P>" + El("a", " border-bottom-color: blue;") + El("b", " border-bottom-color: red;") + El("c", " border-bottom-color: yellow;") + El("d", "");
@@ -151,7 +153,8 @@ public class FlexTests
         var done = await b.Post(await b.Get(F + $"editpic.aspx?id={t}&editid=e{id}"), "Button2", ("Mu_BackImg1", "u/1.jpg"), ("Mu_BackImg2", "u/2.jpg"));
         Assert.Contains($"opener.mapIframe.e{id}.src='../../u/1.jpg';window.close();", done.Html);
         Assert.Equal(1, N("ZL_MuPic WHERE p_tempid=@t AND p_picid=@e AND p_pic1='u/1.jpg' AND p_pic2='u/2.jpg'", ("@t", t), ("@e", "e" + id)));
-        Assert.EndsWith("UploadFiles/x2.jpg", (await b.Get(F + $"span.aspx?id={id}")).Doc.QuerySelector("img").GetAttribute("src"));
+        var span = await b.Get(F + $"span.aspx?id={id}");
+        Assert.Equal(200, (await b.Get(new Uri(span.Url, span.Doc.QuerySelector("img[src$='UploadFiles/nopic.gif']").GetAttribute("src")).ToString())).Status);
     }
 
     [Fact]

@@ -15,7 +15,7 @@
         </asp:DropDownList></td></tr>
         <tr><td>排序：</td><td><asp:TextBox ID="p_num" runat="server" Text="0" />
             <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="p_num" ErrorMessage="排序不能为空" Display="Dynamic" /></td></tr>
-        <tr id="Encrypt" runat="server"><td>产品说明：</td><td><asp:TextBox ID="p_info" runat="server" TextMode="MultiLine" Rows="5" /></td></tr>
+        <tr><td>产品说明：</td><td><asp:TextBox ID="p_info" runat="server" TextMode="MultiLine" Rows="5" /></td></tr>
         <tr><td colspan="2"><asp:HiddenField ID="hiddenid" runat="server" />
             <asp:Button ID="EBtnSubmit" runat="server" Text="保存" OnClick="EBtnSubmit_Click" /></td></tr>
     </table>

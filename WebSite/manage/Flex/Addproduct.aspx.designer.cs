@@ -9,7 +9,6 @@ public partial class manage_Flex_AddProteat : System.Web.SessionState.IRequiresS
     protected global::System.Web.UI.WebControls.TextBox p_num;
     protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
     protected global::System.Web.UI.WebControls.TextBox p_info;
-    protected global::System.Web.UI.HtmlControls.HtmlTableRow Encrypt;
     protected global::System.Web.UI.WebControls.Button EBtnSubmit;
     protected global::System.Web.UI.WebControls.HiddenField hiddenid;
 }
