@@ -72,11 +72,26 @@ public class MagazineTests
     }
 
     [Fact]
+    public async Task Pictures_PageListGoesToPage()
+    {
+        var (uid, b) = await Member();
+        var (_, id) = await Create(b, uid, "L");
+        for (int i = 0; i < 21; i++)
+            File.WriteAllBytes($"{Root}ClientBin/Magazine/{uid}/L/{i:00}.gif", Gif);
+        var c = await b.Get(M + "MagazContent.aspx?id=" + id);
+        var p = await b.Post(c, null, ("__EVENTTARGET", c.Doc.QuerySelector("select[id$=DropDownList1]").GetAttribute("name")), ("DropDownList1", "2"));
+        Assert.Equal($"{M}MagazContent.aspx?Currentpage=2&id={id}", p.Url.PathAndQuery);
+        Assert.Single(p.Doc.QuerySelectorAll("a[id*=LbDel]"));
+    }
+
+    // the pictures stay in the magazine's folder when it is renamed
+    [Fact]
     public async Task Pictures_Upload_List_DeleteOne_DeleteMagazine()
     {
         var (uid, b) = await Member();
         var (_, id) = await Create(b, uid, "P");
         string dir = $"{Root}ClientBin/Magazine/{uid}/P";
+        await b.Post(await b.Get(M + "AddMagazPic.aspx?id=" + id), "butEnter", ("txtCategName", "R"));
         var up = await b.Get(M + "UpPic.aspx?id=" + id);
         foreach (var f in new[] { "p1.gif", "p2.gif", "p3.gif" })
             await b.PostFile(up, "Button1", "UpPic1", f, Gif);

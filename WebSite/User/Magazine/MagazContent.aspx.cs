@@ -136,7 +136,7 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("?Currentpage=" + DropDownList1.Text + "&id=" + id);
+        Response.Redirect("MagazContent.aspx?Currentpage=" + DropDownList1.Text + "&id=" + id);
     }
  
     public string GetPic(string path)
@@ -195,7 +195,7 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
         DataTable dt = umaga.Sel(id);
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
-        string path = Request.PhysicalApplicationPath + "ClientBin\\Magazine\\" + ull.GetLogin(true).UserID+"\\"+dt.Rows[0]["MagName"]+"\\FileName.xml";
+        string path = Request.PhysicalApplicationPath + dt.Rows[0]["Url"]+"\\FileName.xml";
         doc.Load(path);
         XmlElement root = doc.DocumentElement;
         XmlNodeList nodeList = doc.GetElementsByTagName("project");

@@ -107,7 +107,7 @@ namespace EvreTix.WebSite.User.UserZone.Pic
             DataTable dt = umaga.Sel(id);
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(Request.PhysicalApplicationPath + "ClientBin\\Magazine\\" + ubll.GetLogin(true).UserID + "\\" + dt.Rows[0]["MagName"] + "\\FileName.xml");
+            doc.Load(Request.PhysicalApplicationPath + dt.Rows[0]["Url"] + "\\FileName.xml");
 
             XmlElement pic = doc.CreateElement("", "project", "");
             
@@ -115,7 +115,7 @@ namespace EvreTix.WebSite.User.UserZone.Pic
             pic.AppendChild(text);
             pic.SetAttribute("name", "", picname);
             doc.ChildNodes.Item(1).AppendChild(pic);
-            doc.Save(Request.PhysicalApplicationPath + "ClientBin\\Magazine\\" + ubll.GetLogin(true).UserID + "\\" + dt.Rows[0]["MagName"] + "\\FileName.xml");
+            doc.Save(Request.PhysicalApplicationPath + dt.Rows[0]["Url"] + "\\FileName.xml");
 
         }
     }
