@@ -40,6 +40,7 @@ public class MagazineTests
         Assert.Equal("projects", XDocument.Load($"{Root}ClientBin/Magazine/{uid}/A/FileName.xml").Root.Name.LocalName);
 
         Assert.Contains("杂志名不能为空", (await b.Post(p, "butEnter", ("txtCategName", ""))).Html);
+        Assert.Contains("杂志名不能含有路径", (await b.Post(p, "butEnter", ("txtCategName", "1/2"))).Html);
         Assert.Equal(1, Id("SELECT COUNT(*) FROM ZL_UserMagazine WHERE UserID=@u", ("@u", uid)));
 
         var e = await b.Get(M + "AddMagazPic.aspx?id=" + id);
@@ -91,15 +92,17 @@ public class MagazineTests
         var (uid, b) = await Member();
         var (_, id) = await Create(b, uid, "P");
         string dir = $"{Root}ClientBin/Magazine/{uid}/P";
-        await b.Post(await b.Get(M + "AddMagazPic.aspx?id=" + id), "butEnter", ("txtCategName", "R"));
+        await b.Post(await b.Get(M + "AddMagazPic.aspx?id=" + id), "butEnter", ("txtCategName", "Bob's mag"));
         var up = await b.Get(M + "UpPic.aspx?id=" + id);
         foreach (var f in new[] { "p1.gif", "p2.gif", "p3.gif" })
             await b.PostFile(up, "Button1", "UpPic1", f, Gif);
         Assert.Equal(["p1.gif", "p2.gif", "p3.gif"], Xml(dir));
+        var list = await b.Get(M + "AddMagazine.aspx");
+        Assert.Contains("MagazineName=Bob%27s%20mag&id=", (await b.Post(list, null, ("__EVENTTARGET", Regex.Match(list.Doc.QuerySelector("a[id*=LbScan]").GetAttribute("href"), "'([^']*)'").Groups[1].Value))).Html);
 
         var c = await b.Get(M + "MagazContent.aspx?id=" + id);
         Assert.Contains("当前背景音乐：/m.mp3", c.Text);
-        Assert.Null(c.Doc.QuerySelector("#View_btn").GetAttribute("disabled"));
+        Assert.Contains("MagazineName=Bob%27s%20mag&id=", c.Doc.QuerySelector("#View_btn").GetAttribute("onclick"));
         var del = c.Doc.QuerySelectorAll("a[id*=LbDel]").Select(a => Regex.Match(a.GetAttribute("href"), "'([^']*)'").Groups[1].Value).ToArray();
         Assert.Equal(3, del.Length);
         c = await b.Post(c, null, ("__EVENTTARGET", del[1]));

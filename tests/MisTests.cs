@@ -78,15 +78,15 @@ public class MisTests
     {
         var (uid, name) = User();
         int g = Goal(name, Tag + "lists");
-        foreach (var (mid, type, title) in new[] { (g, 4, "memoA"), (g, 5, "planA"), (g + 1000, 4, "memoB") })
-            Site.Exec("INSERT INTO ZL_MisInfo (MID, Type, Title, Inputer) VALUES (@m, @t, @ti, @i)", ("@m", mid), ("@t", type), ("@ti", Tag + title), ("@i", name));
+        foreach (var (mid, type, title, by) in new[] { (g, 4, "memoA", name), (g, 5, "planA", name), (g + 1000, 4, "memoB", name), (g, 4, "memoC", "someone") })
+            Site.Exec("INSERT INTO ZL_MisInfo (MID, Type, Title, Inputer) VALUES (@m, @t, @ti, @i)", ("@m", mid), ("@t", type), ("@ti", Tag + title), ("@i", by));
         foreach (var (u, title) in new[] { (uid, "mailA"), (uid + 1000, "mailB") })
             Site.Exec("INSERT INTO ZL_MisMail (MID, UserID, Title) VALUES (@m, @u, @t)", ("@m", g), ("@u", u), ("@t", Tag + title));
-        foreach (var (i, res) in new[] { (name, "okA"), ("someone", "okB") })
-            Site.Exec("INSERT INTO ZL_MisApproval (MID, Inputer, Result) VALUES (@m, @i, @r)", ("@m", g), ("@i", i), ("@r", Tag + res));
+        foreach (var (mid, i, res) in new[] { (g, name, "okA"), (g, "someone", "okB"), (g + 1000, name, "okC") })
+            Site.Exec("INSERT INTO ZL_MisApproval (MID, Inputer, Result) VALUES (@m, @i, @r)", ("@m", mid), ("@i", i), ("@r", Tag + res));
         var br = await Site.Member(name, "pw");
 
-        foreach (var (page, shown, hidden) in new[] { ($"MemoList.aspx?id={g}&types=4", "memoA", "planA memoB"), ("mailList.aspx?id=" + g, "mailA", "mailB"), ("approvalList.aspx?id=" + g, "okA", "okB") })
+        foreach (var (page, shown, hidden) in new[] { ($"MemoList.aspx?id={g}&types=4", "memoA", "planA memoB memoC"), ("mailList.aspx?id=" + g, "mailA", "mailB"), ("approvalList.aspx?id=" + g, "okA", "okB okC") })
         {
             var text = (await br.Get(T + page)).Text;
             Assert.Contains(Tag + shown, text);

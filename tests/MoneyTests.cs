@@ -168,7 +168,7 @@ public class MoneyTests
         Assert.Contains("不足", await Say(b, page, "Save_Btn", ("id_rad", gb.ToString())));
         Assert.Contains("升级成功", await Say(b, page, "Save_Btn", ("id_rad", ga.ToString())));
         Assert.Equal(new double[] { ga, 500.0, 50 }, new[] { U("GroupID", uid), U("Purse", uid), U("Purse", parent.id) });
-        Has("ZL_User_Consume", "UserID=@u AND MType=1 AND Detail=@g", ("@u", uid), ("@g", ga.ToString()));
+        Has("ZL_User_Consume", "UserID=@u AND MType=1 AND Detail=@g AND AMount=500", ("@u", uid), ("@g", ga.ToString()));
         Has("ZL_Ex_UnitWhere", "UserID=@p AND ChildID=@u AND GroupID=3 AND IsSpread=1", ("@p", parent.id), ("@u", uid));
         Has("ZL_User_PromoBonus", "UserID=@p AND ChildID=@u AND Money=50", ("@p", parent.id), ("@u", uid));
     }

@@ -103,7 +103,7 @@ public partial class User_GroupPurchase : System.Web.UI.Page
         int choosedGid = Convert.ToInt32(Request.Form["id_rad"]);
         M_Group ChooseG = gpBll.GetByID(choosedGid);//要升级到的会员组
         M_Group OldG = gpBll.GetByID(mu.GroupID);//自身目前所属的会员组
-        if (choosedGid > 0 && ChooseG != null)
+        if (choosedGid > 0 && ChooseG != null && Price(ChooseG) > 0 && Price(ChooseG) > Price(OldG))
         {
             switch (PMethod)
             {
@@ -154,11 +154,18 @@ public partial class User_GroupPurchase : System.Web.UI.Page
         modelc.MType = 1;
         modelc.UserID = mu.UserID;
         modelc.PUserID = DataConvert.CLng(mu.ParentUserID);//推广人id
-        modelc.AMount = ChooseG.UpSIcon;
+        modelc.AMount = Price(ChooseG);
         modelc.Detail=mu.GroupID.ToString();
         bc.Insert(modelc);
         #endregion
         function.WriteSuccessMsg("升级成功,你已经是" + ChooseG.GroupName, Request.RawUrl, 3000);
+    }
+    /// <summary>
+    /// 当前支付方式下会员组的升级价格
+    /// </summary>
+    private double Price(M_Group g)
+    {
+        return PMethod == 2 ? g.UpGradeMoney : PMethod == 3 ? g.UpPoint : g.UpSIcon;
     }
     public string GetPrice()
     {

@@ -24,9 +24,9 @@ public partial class MIS_Target_memoList : System.Web.UI.Page
         {
             if (!string.IsNullOrEmpty(Request["types"]) && !string.IsNullOrEmpty(Request["id"]))
             {
-                SqlParameter[] sp = { new SqlParameter("MID", Request["id"]), new SqlParameter("type", Request["types"]) };
+                SqlParameter[] sp = { new SqlParameter("MID", Request["id"]), new SqlParameter("type", Request["types"]), new SqlParameter("Inputer", buser.GetLogin(true).UserName) };
                 id = DataConverter.CLng(Request["id"]);
-                dt = bll.Sel("MID =@MID And type=@type", "ID desc", sp);
+                dt = bll.Sel("MID =@MID And type=@type And Inputer=@Inputer", "ID desc", sp);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     Repeater3.DataSource = dt;

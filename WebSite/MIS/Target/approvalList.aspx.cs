@@ -30,7 +30,7 @@ public partial class MIS_Target_ApprovalList : System.Web.UI.Page
                 M_UserInfo mu = buser.GetLogin(true);
                 id = DataConverter.CLng(Request["id"]);
                 //绑定当前操作人为登录人的子目标审批记录
-                dt = Bma.Sel("Inputer='" + mu.UserName.Replace("'", "''") + "'", "ID");
+                dt = Bma.Sel("MID=" + id + " And Inputer='" + mu.UserName.Replace("'", "''") + "'", "ID");
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     Repeater3.DataSource = dt;

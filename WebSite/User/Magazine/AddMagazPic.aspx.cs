@@ -94,6 +94,7 @@ public partial class User_Magazine_AddMagazPic : System.Web.UI.Page
             if (!string.IsNullOrEmpty(id))//更新
             {
                 M_Usermagazine mgz = umaga.GetSelectById(DataConverter.CLng(id));
+                if (mgz.UserID != uinfo.UserID) return;
                 magaz.UserID = mgz.UserID;
                 magaz.MagName = Request["txtCategName"];
                 magaz.MagPic = mgz.MagPic;
@@ -114,7 +115,11 @@ public partial class User_Magazine_AddMagazPic : System.Web.UI.Page
             }
             else//添加
             {
-
+                if (txtCategName.Text.Trim('.') == "" || txtCategName.Text.IndexOfAny(new char[] { '/', '\\' }) >= 0)
+                {
+                    Response.Write("<script>alert('杂志名不能含有路径！');</script>");
+                    return;
+                }
 
                 magaz.UserID = uinfo.UserID;
                 magaz.MagName = txtCategName.Text;

@@ -90,7 +90,7 @@ public partial class User_Magazine_AddMagazine : System.Web.UI.Page
         if (e.CommandName == "Scan")
         {
             this.userid = ull.GetLogin(true).UserID.ToString();
-            Response.Write("<script>window.open('/SlPage.aspx?Content=UserID="+userid+"|MagazineName="+dt.Rows[0]["MagName"].ToString()+"&id="+id+"&Num=" + Num + "');</script>");
+            Response.Write("<script>window.open('/SlPage.aspx?Content=UserID="+userid+"|MagazineName="+Uri.EscapeDataString(dt.Rows[0]["MagName"].ToString())+"&id="+id+"&Num=" + Num + "');</script>");
         }
     }
     protected string GetScan(string ids)

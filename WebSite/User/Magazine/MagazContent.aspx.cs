@@ -65,7 +65,7 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
         }
         else
         {
-            ViewLab.InnerHtml = " <input type='button' name='View_btn' value='浏览杂志' id='View_btn' class='btn btn-primary' onclick=" + "window.open('/SlPage.aspx?Content=UserID=" + dt.Rows[0]["UserID"].ToString() + "|MagazineName=" + dt.Rows[0]["MagName"].ToString() + "&id=" + dt.Rows[0]["ID"].ToString() + "&Num=" + uphirb.Rows.Count + "') />";
+            ViewLab.InnerHtml = " <input type='button' name='View_btn' value='浏览杂志' id='View_btn' class='btn btn-primary' onclick=" + "window.open('/SlPage.aspx?Content=UserID=" + dt.Rows[0]["UserID"].ToString() + "|MagazineName=" + Uri.EscapeDataString(dt.Rows[0]["MagName"].ToString()) + "&id=" + dt.Rows[0]["ID"].ToString() + "&Num=" + uphirb.Rows.Count + "') />";
         }
 
     }
@@ -149,6 +149,7 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
     protected void delet_Click(object sender, EventArgs e)
     {
         DataTable dt = umaga.Sel(id);
+        if (DataConverter.CLng(dt.Rows[0]["UserID"]) != ull.GetLogin(true).UserID) return;
         this.url = dt.Rows[0]["Url"].ToString();
         string magpath = Request.PhysicalApplicationPath + url;
         string[] uphirb = Directory.GetFiles(magpath);     //删除文件夹里图片功能
@@ -180,6 +181,7 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
 
         string ss = e.CommandArgument.ToString().Replace("\\","/");
         DataTable dt = umaga.Sel(id);
+        if (DataConverter.CLng(dt.Rows[0]["UserID"]) != ull.GetLogin(true).UserID) return;
         this.url = dt.Rows[0]["Url"].ToString();
         if (e.CommandName == "Del")
         {

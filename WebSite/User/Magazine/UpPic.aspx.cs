@@ -46,6 +46,7 @@ namespace EvreTix.WebSite.User.UserZone.Pic
         {
             string picpath = string.Empty;
             DataTable dt = umaga.Sel(id);
+            if (Convert.ToInt32(dt.Rows[0]["UserID"]) != currentUser) return;
             picpath = dt.Rows[0]["Url"].ToString();
             picpath = Request.PhysicalApplicationPath + picpath;
           

@@ -60,7 +60,7 @@ public partial class User_UserFunc_Deposit : System.Web.UI.Page
     protected void PurseToPoint_Btn_Click(object sender, EventArgs e)
     {
         M_UserInfo mu = buser.GetLogin(false);
-        int Money = Convert.ToInt32(PurseT2.Text);
+        int Money = DataConvert.CLng(PurseT2.Text);
         if (Money < 1000) { function.WriteErrMsg("转入数值必须大于1000"); }
         if (Money % 1000 > 0) { function.WriteErrMsg("转入金额必须是1000的倍数"); }
         if (mu.Purse < Money) { function.WriteErrMsg("输入的值过大,你只有" + mu.Purse); }
@@ -199,7 +199,7 @@ public partial class User_UserFunc_Deposit : System.Web.UI.Page
     {
         M_UserInfo LoginU = buser.GetLogin(false);
         M_UserInfo mu = buser.GetSelectByEmail(UserEmail_T.Text.Trim());
-        int Money = Convert.ToInt32(DepositMoney_T.Text.Trim());
+        int Money = DataConvert.CLng(DepositMoney_T.Text.Trim());
         if (mu.UserID < 1) { function.WriteErrMsg("转账用户不存在!"); }
         if (Money < 1) { function.WriteErrMsg("转账资金必须大于1!"); }
         if (LoginU.Purse < Money) { function.WriteErrMsg("输入的值过大,你只有" + LoginU.Purse); }
