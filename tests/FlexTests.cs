@@ -134,14 +134,15 @@ public class FlexTests
         Assert.Equal(200, (await b.Get(new Uri(page.Url, img.GetAttribute("src")).ToString())).Status);
 
         string El(string n, string color) => $"<IMG id=\"{n}\" style=\"top: 20px; left: 30px; width: 100px; height: 50px;{color}\">";
-        string html = "<P>x</P>" + El("a", " border-bottom-color: blue;") + El("b", " border-bottom-color: red;") + El("c", " border-bottom-color: yellow;") + El("d", "");
+        string html = "<P>x</P>\n" + El("a", " border-bottom-color: blue;") + El("b", " border-bottom-color: red;") + El("c", " border-bottom-color: yellow;") + El("d", "");
         Assert.Contains("操作成功", (await b.Post(page, "Button3", ("HiddenField1", html))).Text);
         string item = "<x>20</x><y>30</y><width>100</width><height>50</height></item>";
-        Assert.Equal($"<item type=\"img\">{item}<item type=\"text\">{item}<item type=\"model\">{item}{{xml_content}}{html.ToLower()}",
+        Assert.Equal($"<item type=\"img\">{item}<item type=\"text\">{item}<item type=\"model\">{item}{{xml_content}}{html}",
             Site.Scalar("SELECT U_Xml FROM ZL_MuPage WHERE U_PageID=@id", ("@id", id)));
 
         page = await b.Get(F + $"AddModelxml.aspx?id={id}");
-        Assert.Contains(html.ToLower().Replace("\"", "'"), page.Html);
+        var js = Regex.Match(page.Html, @"innerHTML\+=""(.*?)"";}</script>").Groups[1].Value;
+        Assert.Equal(html.Replace("\"", "'"), System.Text.Json.JsonSerializer.Deserialize<string>('"' + js + '"'));
         Assert.EndsWith($"AddItempage.aspx?id={t}", (await b.Post(page, "Button5")).Url.PathAndQuery);
     }
 
@@ -150,9 +151,9 @@ public class FlexTests
     {
         int p = Product("ep"), t = Temp("et", Class("ec", p), p), id = PageRow(t);
         var b = await Site.Admin();
-        var done = await b.Post(await b.Get(F + $"editpic.aspx?id={t}&editid=e{id}"), "Button2", ("Mu_BackImg1", "u/1.jpg"), ("Mu_BackImg2", "u/2.jpg"));
-        Assert.Contains($"opener.mapIframe.e{id}.src='../../u/1.jpg';window.close();", done.Html);
-        Assert.Equal(1, N("ZL_MuPic WHERE p_tempid=@t AND p_picid=@e AND p_pic1='u/1.jpg' AND p_pic2='u/2.jpg'", ("@t", t), ("@e", "e" + id)));
+        var done = await b.Post(await b.Get(F + $"editpic.aspx?id={t}&editid=e{id}"), "Button2", ("Mu_BackImg1", "u/Bob's.jpg"), ("Mu_BackImg2", "u/2.jpg"));
+        Assert.Contains($"opener.mapIframe['e{id}'].src='../../u/Bob\\u0027s.jpg';window.close();", done.Html);
+        Assert.Equal(1, N("ZL_MuPic WHERE p_tempid=@t AND p_picid=@e AND p_pic1=@p AND p_pic2='u/2.jpg'", ("@t", t), ("@e", "e" + id), ("@p", "u/Bob's.jpg")));
         var span = await b.Get(F + $"span.aspx?id={id}");
         Assert.Equal(200, (await b.Get(new Uri(span.Url, span.Doc.QuerySelector("img[src$='UploadFiles/nopic.gif']").GetAttribute("src")).ToString())).Status);
     }

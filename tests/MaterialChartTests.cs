@@ -86,6 +86,7 @@ public class MaterialChartTests : IDisposable
         var b = await SignIn(name);
         var work = await b.Get("/manage/Flex/MyWork.aspx?txtPage=2");
         Assert.Equal(("5", "3", 2), (Label(work, "Allnum"), Label(work, "PageSize"), Checks(work).Length));
+        Assert.Equal(2, Checks(await b.Post(work, null, ("txtPage", "x"))).Length);
 
         var list = await b.Get("/manage/Flex/MyWorkList.aspx");
         Assert.Equal(4, list.Doc.QuerySelectorAll(".work").Length);
@@ -107,7 +108,7 @@ public class MaterialChartTests : IDisposable
         var first = await b.Get("/manage/Flex/MyMaterial.aspx?txtPage=2&CurrentPage=0");
         Assert.Equal(("1", 2), (Label(first, "Nowpage"), Checks(first).Length));
         var past = await b.Get("/manage/Flex/MyMaterial.aspx?txtPage=2&CurrentPage=9");
-        Assert.Equal(200, past.Status);
+        Assert.Equal(("2", 1), (Label(past, "Nowpage"), Checks(past).Length));
         Assert.EndsWith("Currentpage=2", past.Doc.QuerySelector("[id$=Downpage] a").GetAttribute("href"));
 
         var last = await b.Get("/manage/Flex/MyWorkList.aspx?CPage=9");

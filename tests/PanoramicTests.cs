@@ -15,7 +15,8 @@ public class PanoramicTests
         Assert.Contains("MusicManage.aspx", done.Html);
         await b.Post(await b.Get("/manage/Panoramic/AddMusic.aspx"), "Button1", ("musicname", Tag + "m2"), ("musicurl", "/m/2.mp3"));
         int id = Id("ZL_DMusic", "MusicName", Tag + "m1");
-        Assert.Contains(Tag + "m1", (await b.Get("/manage/Panoramic/MusicManage.aspx")).Text);
+        var list = await b.Get("/manage/Panoramic/MusicManage.aspx");
+        Assert.Contains(Tag + "m1", list.Text);
 
         var edit = await b.Get($"/manage/Panoramic/AddMusic.aspx?menu=edit&id={id}");
         Assert.Equal("/m/1.mp3", edit.Doc.QuerySelector("input[name$=musicurl]").GetAttribute("value"));
@@ -31,6 +32,8 @@ public class PanoramicTests
         Assert.Contains("alert('" + Tag + "m2||/m/2.mp3');", picked.Html);
 
         await b.Get($"/manage/Panoramic/MusicManage.aspx?menu=delete&id={id}");
+        Assert.Equal(id, Id("ZL_DMusic", "id", id.ToString()));   // not from a link of the list
+        await b.Get(new Uri(list.Url, list.Doc.QuerySelector($"a[href*='menu=delete&id={id}&']").GetAttribute("href")).ToString());
         Assert.Equal(0, Id("ZL_DMusic", "id", id.ToString()));
     }
 
@@ -59,10 +62,10 @@ public class PanoramicTests
     public async Task SetPanoramic_BuildsViewFragment()
     {
         var b = await Site.Admin();
-        var p = await b.Post(await b.Get("/manage/Panoramic/SetPanoramic.aspx"), "BtnSave", ("musicname", "hall"), ("TopLogo", "up/t.png"),
+        var p = await b.Post(await b.Get("/manage/Panoramic/SetPanoramic.aspx"), "BtnSave", ("musicname", "hall & garden"), ("TopLogo", "up/t.png"),
             ("BottomLogo", "up/b.png"), ("InputButtonPic", "in.png"), ("ShowMap", "0"));
         var xml = p.Doc.QuerySelector("input[name=xmlcontent]").GetAttribute("value").Replace("\r", "");
-        Assert.StartsWith("<ScanName>hall</ScanName>", xml);
+        Assert.StartsWith("<ScanName>hall &amp; garden</ScanName>", xml);
         Assert.Contains("<TopLogo>/up/t.png</TopLogo>", xml);
         Assert.Contains("<BottomLogo>/up/b.png</BottomLogo>", xml);
         Assert.Contains("<InputButtonPic>/in.png</InputButtonPic>", xml);
@@ -88,14 +91,14 @@ public class PanoramicTests
     public async Task AddPanoramic_EditShowsWhatWasSaved()
     {
         var b = await Site.Admin();
-        string view1 = "<ScanName>v1</ScanName>\n<TopLogo>/a.png</TopLogo>", view2 = "<ScanName>v2</ScanName>\n<ShowMap>1</ShowMap>";
+        string view1 = "<ScanName>v1</ScanName>\n<TopLogo>/a.png</TopLogo>", view2 = "<ScanName>v2, east</ScanName>\n<ShowMap>1</ShowMap>";
         var done = await b.Post(await b.Get("/manage/Panoramic/AddPanoramic.aspx"), "Button1", ("PanoramicName", Tag + "r"),
             ("PanoramicViewList_music", "s1||/m/s1.mp3,s2||/m/s2.mp3"), ("PanoramicViewList_View", view1 + "," + view2), ("AutoPlayMusic", "on"));
         Assert.Contains("PanoramicManage.aspx", done.Html);
         int id = Id("ZL_DPanoramic", "PanoramicName", Tag + "r");
         var xml = (string)Site.Scalar("SELECT PanoramicViewList FROM ZL_DPanoramic WHERE id=@id", ("@id", id));
         Assert.Matches(@"<musiclist>\s*<music_url name=""s1"">/m/s1.mp3</music_url>\s*<music_url name=""s2"">/m/s2.mp3</music_url>\s*</musiclist>", xml);
-        Assert.Matches(@"<Panoramic>\s*<Panoramic_name>v2</Panoramic_name>\s*<Panoramic_option>" + view2 + "</Panoramic_option>", xml);
+        Assert.Matches(@"<Panoramic>\s*<Panoramic_name>v2, east</Panoramic_name>\s*<Panoramic_option>" + view2 + "</Panoramic_option>", xml);
         Assert.Contains("<autoplay>1</autoplay>", xml);
 
         var edit = await b.Get($"/manage/Panoramic/AddPanoramic.aspx?menu=edit&id={id}");
@@ -108,5 +111,8 @@ public class PanoramicTests
         await b.Post(edit, "Button1", ("PanoramicName", Tag + "r2"), ("PanoramicViewList_music", string.Join(",", Selected("PanoramicViewList_music"))),
             ("PanoramicViewList_View", string.Join(",", Selected("PanoramicViewList_View"))));
         Assert.Equal(xml, (string)Site.Scalar("SELECT PanoramicViewList FROM ZL_DPanoramic WHERE id=@id AND PanoramicName=@n", ("@id", id), ("@n", Tag + "r2")));
+
+        done = await b.Post(await b.Get("/manage/Panoramic/AddPanoramic.aspx"), "Button1", ("PanoramicName", Tag + "m"), ("PanoramicViewList_music", "s1||/m/s1.mp3"));
+        Assert.Contains("PanoramicManage.aspx", done.Html);
     }
 }

@@ -17,13 +17,13 @@ public partial class manage_Flex_AddChart : CustomerPageAction
     ChartCall chart = new ChartCall();
     protected void Page_Load(object sender, EventArgs e)
     {
+        B_Admin badmin = new B_Admin();
+        if (!B_ARoleAuth.Check(ZLEnum.Auth.adzone, "ADManage"))
+        {
+            function.WriteErrMsg("没有权限进行此项操作");
+        }
         if (!IsPostBack)
         {
-            B_Admin badmin = new B_Admin();
-            if (!B_ARoleAuth.Check(ZLEnum.Auth.adzone, "ADManage"))
-            {
-                function.WriteErrMsg("没有权限进行此项操作");
-            }
             string ChartID = Request.QueryString["ChartID"];
             if (string.IsNullOrEmpty(ChartID))
             {

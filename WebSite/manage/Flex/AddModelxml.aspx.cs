@@ -33,7 +33,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
             string xmlcontent = arr[1].ToString();
             if (!IsPostBack)
             {
-               Label1.Text = "<script>window.onload=function(){mapIframe.document.body.innerHTML+=\"" + xmlcontent.Replace("\"", "'") + "\";}</script>";
+               Label1.Text = "<script>window.onload=function(){mapIframe.document.body.innerHTML+=\"" + HttpUtility.JavaScriptStringEncode(xmlcontent.Replace("\"", "'")) + "\";}</script>";
             }
         }
         M_MuTemp model = tll.GetSelect(YHmodel.U_Tid);
@@ -67,9 +67,9 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
     protected void Button3_Click(object sender, EventArgs e)
     {
         int pageid = DataConverter.CLng(this.ViewState["id"]);
-        string submitvalue = Request.Form["HiddenField1"].ToString().ToLower();
+        string submitvalue = Request.Form["HiddenField1"].ToString();
         StringBuilder strXml = new StringBuilder();
-        string conyuanma = submitvalue;
+        string conyuanma = submitvalue.ToLower();
         foreach (string conimg in conyuanma.Split(new String[] { "<img" }, StringSplitOptions.None))
         {
             string htWidth = "";

@@ -170,12 +170,16 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
         {
             pds.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
         }
-        if (this.txtPage.Text != null && this.txtPage.Text != "")
+        if (DataConverter.CLng(this.txtPage.Text) > 0)
         {
-            pds.PageSize = int.Parse(this.txtPage.Text);
+            pds.PageSize = DataConverter.CLng(this.txtPage.Text);
         }
 
         pds.AllowPaging = true;
+        if (pageindex > pds.PageCount)
+        {
+            pageindex = pds.PageCount;
+        }
         pds.CurrentPageIndex = pageindex - 1;
         Repeater1.DataSource = pds;
         Repeater1.DataBind();

@@ -222,9 +222,9 @@ public partial class manage_Flex_MyWork : CustomerPageAction
             pds.PageSize = System.Convert.ToInt32(Request.QueryString["txtPage"]);
         }
 
-        if (txtPage.Text != null && txtPage.Text != "")
+        if (DataConverter.CLng(txtPage.Text) > 0)
         {
-            pds.PageSize = int.Parse(txtPage.Text);
+            pds.PageSize = DataConverter.CLng(txtPage.Text);
         }
 
         pds.AllowPaging = true;

@@ -55,6 +55,6 @@ public partial class manage_Flex_editpic : CustomerPageAction
         mumodel.p_tempid = id;
         mumodel.p_addtime = System.DateTime.Now;
         bll.GetInsert(mumodel);
-        Response.Write("<script>opener.mapIframe." + editid + ".src='../../" + Mu_BackImg1.Text + "';window.close();</script>");
+        Response.Write("<script>opener.mapIframe['" + HttpUtility.JavaScriptStringEncode(editid) + "'].src='../../" + HttpUtility.JavaScriptStringEncode(Mu_BackImg1.Text) + "';window.close();</script>");
     }
 }

@@ -7,6 +7,8 @@ using System.Xml;
 using EvreTix.BLL;
 using EvreTix.Model;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Security;
 using EvreTix.Components;
 
 
@@ -83,9 +85,12 @@ public partial class manage_Panoramic_AddPanoramic : CustomerPageAction
             int PID = DataConverter.CLng(pid.Value);
             model = dpll.GetSelect(PID);
         }
-        model.Addtime = DateTime.Now;//添加时间
-        model.Istrue = 1;//启用
-        model.OrderBy = 0;
+        else
+        {
+            model.Addtime = DateTime.Now;//添加时间
+            model.Istrue = 1;//启用
+            model.OrderBy = 0;
+        }
         model.PanoramicName = PanoramicName.Text;//名称
         StringBuilder sb = new StringBuilder();
         string strMusic = Request.Form["PanoramicViewList_music"];//音乐列表
@@ -98,18 +103,18 @@ public partial class manage_Panoramic_AddPanoramic : CustomerPageAction
                 foreach (string str in strMusic.Split(','))
                 {
                     musicArray = str.Split(new string[] { "||" }, StringSplitOptions.None);
-                    sb.AppendLine("<music_url name=\"" + musicArray[0] + "\">" + musicArray[1] + "</music_url>");
+                    sb.AppendLine("<music_url name=\"" + SecurityElement.Escape(musicArray[0]) + "\">" + SecurityElement.Escape(musicArray[1]) + "</music_url>");
                 }
             }
             else
             {
                 musicArray = strMusic.Split(new string[] { "||" }, StringSplitOptions.None);
-                sb.AppendLine("<music_url name=\"" + musicArray[0] + "\">" + musicArray[1] + "</music_url>");
+                sb.AppendLine("<music_url name=\"" + SecurityElement.Escape(musicArray[0]) + "\">" + SecurityElement.Escape(musicArray[1]) + "</music_url>");
             }
         }
         sb.AppendLine("</musiclist>");
         string PanoramicString = Request.Form["PanoramicViewList_View"];
-        string[] Panoramic = PanoramicString.Split(',');
+        string[] Panoramic = string.IsNullOrEmpty(PanoramicString) ? new string[0] : Regex.Split(PanoramicString, ",(?=<ScanName>)");
         for (int i = 0; i < Panoramic.Length; i++)
         {
             string[] PNameArray = Panoramic[i].Split(new string[] { "</ScanName>" }, StringSplitOptions.None);

@@ -7,7 +7,7 @@
                 <tr><td><%# Eval("id") %></td><td><%# Eval("MusicName") %></td><td><%# Eval("MusicUrl") %></td>
                     <td><%# Eval("IsTrue").ToString() == "1" ? "√" : "×" %></td><td><%# Eval("AddTime") %></td>
                     <td><a href="AddMusic.aspx?menu=edit&id=<%# Eval("id") %>">修改</a>
-                        <a href="MusicManage.aspx?menu=delete&id=<%# Eval("id") %>" onclick="return confirm('确定删除?');">删除</a></td></tr>
+                        <a href="MusicManage.aspx?menu=delete&id=<%# Eval("id") %>&token=<%# DelToken %>" onclick="return confirm('确定删除?');">删除</a></td></tr>
             </ItemTemplate>
         </asp:Repeater>
     </table>

@@ -18,6 +18,7 @@ public partial class manage_Panoramic_MusicManage : CustomerPageAction
 			string menu = Request.QueryString["menu"];
 			switch (menu) {
 				case "delete":
+					if (Request.QueryString["token"] != DelToken) break;
 					int id = DataConverter.CLng(Request.QueryString["id"]);
 					music.DeleteByGroupID(id);
 					break;
@@ -35,6 +36,12 @@ public partial class manage_Panoramic_MusicManage : CustomerPageAction
             + "<li><a href='MusicManage.aspx'>音乐库管理</a>   <a href='AddMusic.aspx'>[添加音乐]</a></li>" + 
             Call.GetHelp(34));
 	}
+
+    //删除链接所带的令牌,只有本页列出的链接才能删除
+    protected string DelToken
+    {
+        get { return (string)(Session["MusicDelToken"] ?? (Session["MusicDelToken"] = Guid.NewGuid().ToString("N"))); }
+    }
 
     public void Page_list(DataTable Cll, string order)
     {

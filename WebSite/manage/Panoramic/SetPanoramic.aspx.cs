@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -39,22 +40,22 @@ public partial class manage_Panoramic_SetPanoramic : System.Web.UI.Page
         #region  设置配置文件项值
 
         System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
-        strBuilder.AppendLine("<ScanName>" + musicname + "</ScanName>");
-        strBuilder.AppendLine("<ScanPic>" + scanpic + "</ScanPic>");
-        strBuilder.AppendLine("<MapPic>" + mappic + "</MapPic>");
-        strBuilder.AppendLine("<TopLogo>" + toplogo + "</TopLogo>");
-        strBuilder.AppendLine("<defaultTopLogo>" + defaulttoplogo + "</defaultTopLogo>");
-        strBuilder.AppendLine("<LoGoLink>" + logolink + "</LoGoLink>");
-        strBuilder.AppendLine("<defaultlink>" + defaultlink + "</defaultlink>");
-        strBuilder.AppendLine("<BottomLogo>" + bottomlogo + "</BottomLogo>");
-        strBuilder.AppendLine("<DefaultBottomLogo>" + defaultbottomlogo + "</DefaultBottomLogo>");
-        strBuilder.AppendLine("<BottomLogoLink>" + bottomlogolink + "</BottomLogoLink>");
-        strBuilder.AppendLine("<DefaultBottomLogoLink>" + defaultbottomlogolink + "</DefaultBottomLogoLink>");
-        strBuilder.AppendLine("<InputButtonPic>" + inputbuttonpic + "</InputButtonPic>");
-        strBuilder.AppendLine("<ReturnButtonPic>" + returnbuttonpic + "</ReturnButtonPic>");
-        strBuilder.AppendLine("<OtherButtonPic>" + otherbuttonpic + "</OtherButtonPic>");
-        strBuilder.AppendLine("<AutoMarquee>" + automarquee + "</AutoMarquee>");
-        strBuilder.AppendLine("<ShowMap>" + showmap + "</ShowMap>");
+        strBuilder.AppendLine("<ScanName>" + SecurityElement.Escape(musicname) + "</ScanName>");
+        strBuilder.AppendLine("<ScanPic>" + SecurityElement.Escape(scanpic) + "</ScanPic>");
+        strBuilder.AppendLine("<MapPic>" + SecurityElement.Escape(mappic) + "</MapPic>");
+        strBuilder.AppendLine("<TopLogo>" + SecurityElement.Escape(toplogo) + "</TopLogo>");
+        strBuilder.AppendLine("<defaultTopLogo>" + SecurityElement.Escape(defaulttoplogo) + "</defaultTopLogo>");
+        strBuilder.AppendLine("<LoGoLink>" + SecurityElement.Escape(logolink) + "</LoGoLink>");
+        strBuilder.AppendLine("<defaultlink>" + SecurityElement.Escape(defaultlink) + "</defaultlink>");
+        strBuilder.AppendLine("<BottomLogo>" + SecurityElement.Escape(bottomlogo) + "</BottomLogo>");
+        strBuilder.AppendLine("<DefaultBottomLogo>" + SecurityElement.Escape(defaultbottomlogo) + "</DefaultBottomLogo>");
+        strBuilder.AppendLine("<BottomLogoLink>" + SecurityElement.Escape(bottomlogolink) + "</BottomLogoLink>");
+        strBuilder.AppendLine("<DefaultBottomLogoLink>" + SecurityElement.Escape(defaultbottomlogolink) + "</DefaultBottomLogoLink>");
+        strBuilder.AppendLine("<InputButtonPic>" + SecurityElement.Escape(inputbuttonpic) + "</InputButtonPic>");
+        strBuilder.AppendLine("<ReturnButtonPic>" + SecurityElement.Escape(returnbuttonpic) + "</ReturnButtonPic>");
+        strBuilder.AppendLine("<OtherButtonPic>" + SecurityElement.Escape(otherbuttonpic) + "</OtherButtonPic>");
+        strBuilder.AppendLine("<AutoMarquee>" + SecurityElement.Escape(automarquee) + "</AutoMarquee>");
+        strBuilder.AppendLine("<ShowMap>" + SecurityElement.Escape(showmap) + "</ShowMap>");
         this.xmlcontent.Value = strBuilder.ToString();
 
         #endregion
