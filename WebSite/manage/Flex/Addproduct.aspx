@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="manage_Flex_AddProteat" MasterPageFile="~/Common/Commenu.master" Title="添加产品" %>
+<%@ Page Language="C#" Inherits="manage_Flex_Addproduct" MasterPageFile="~/Common/Commenu.master" Title="添加产品" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <table>
         <tr><th colspan="2"><asp:Label ID="LblTitle" runat="server" Text="添加产品" /></th></tr>

@@ -9,7 +9,7 @@ using EvreTix.BLL;
 using EvreTix.Model;
 using EvreTix.Common;
 
-public partial class manage_Flex_AddProteat : CustomerPageAction
+public partial class manage_Flex_Addproduct : CustomerPageAction
 {
     protected new global::System.Web.Profile.DefaultProfile Profile
     {

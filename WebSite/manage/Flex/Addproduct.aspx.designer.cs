@@ -1,4 +1,4 @@
-public partial class manage_Flex_AddProteat : System.Web.SessionState.IRequiresSessionState
+public partial class manage_Flex_Addproduct : System.Web.SessionState.IRequiresSessionState
 {
     protected global::System.Web.UI.WebControls.Label LblTitle;
     protected global::System.Web.UI.WebControls.TextBox productname;

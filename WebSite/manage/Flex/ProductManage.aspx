@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="manage_Flex_ProteatManage" MasterPageFile="~/Common/Commenu.master" Title="Flex产品管理" %>
+<%@ Page Language="C#" Inherits="manage_Flex_ProductManage" MasterPageFile="~/Common/Commenu.master" Title="Flex产品管理" %>
 <%@ Register TagPrefix="ZL" Namespace="Controls" Assembly="EvreTix" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <ZL:ExGridView ID="Egv" runat="server" AutoGenerateColumns="false" DataKeyNames="p_ID" AllowPaging="true" PageSize="10"

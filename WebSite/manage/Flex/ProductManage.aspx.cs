@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using EvreTix.BLL;
 using EvreTix.Common;
-public partial class manage_Flex_ProteatManage : CustomerPageAction
+public partial class manage_Flex_ProductManage : CustomerPageAction
 {
     protected B_MuProduct pll = new B_MuProduct();
     protected void Page_Load(object sender, EventArgs e)

@@ -7,7 +7,7 @@
 // </自动生成>
 //------------------------------------------------------------------------------
 
-public partial class manage_Flex_ProteatManage {
+public partial class manage_Flex_ProductManage {
     
     /// <summary>
     /// Egv 控件。
