@@ -235,7 +235,6 @@ public class manage_Mail : CustomerPageAction
         beginProgress();
 
         string FileName = fileImps.FileName;
-        System.IO.Path.GetExtension(FileName).ToLower();
         string ExName = System.IO.Path.GetExtension(FileName).ToLower();
         if (ExName.Length < 4 || ExName.Substring(0, 4).ToLower() != ".csv")
         {
@@ -315,7 +314,7 @@ public class manage_Mail : CustomerPageAction
 
 
 
-        int num = 0; int num1 = 0;
+        int imported = 0; int rejected = 0;
         int topsize = dttabel.Rows.Count;
         for (int i = 0; i < dttabel.Rows.Count; i++)
         {
@@ -332,13 +331,13 @@ public class manage_Mail : CustomerPageAction
             if (Filtered(dttabel.Rows[i]["邮箱"].ToString()) && RegexMailValid(dttabel.Rows[i]["邮箱"].ToString()))
             {
                 if (bmr.insertEmail(model) == 1)
-                { num++; }
+                { imported++; }
             }
             else
-            { num1++; }
+            { rejected++; }
         }
         finishProgress();
-        function.WriteErrMsg("导入" + num + "封邮箱！" + num1 + "封邮箱重复或不符合邮箱地址规则！！");
+        function.WriteErrMsg("导入" + imported + "封邮箱！" + rejected + "封邮箱重复或不符合邮箱地址规则！！");
 
     }
     private bool RegexMailValid(string str)

@@ -96,9 +96,9 @@ public partial class manage_Mail_MailMorSend : CustomerPageAction
     {
         try
         {
-            B_MailTemp aa = new B_MailTemp();
-            int mmm = Convert.ToInt32(MailTemp.SelectedValue);
-            DataTable dtb = aa.Sel("ID=" + mmm + "", "ID desc");
+            B_MailTemp btemp = new B_MailTemp();
+            int tempid = Convert.ToInt32(MailTemp.SelectedValue);
+            DataTable dtb = btemp.Sel("ID=" + tempid + "", "ID desc");
             TxtContent.Text = dtb.Rows[0]["Content"].ToString();
         }
         catch { }
@@ -185,26 +185,26 @@ public partial class manage_Mail_MailMorSend : CustomerPageAction
 
     public string GetContent(string Result)
     {
-        string text1 = "";
-        bool flag1 = false;
-        string text2 = "{\\$([\\s\\S])*?\\/}";
+        string label = "";
+        bool found = false;
+        string pattern = "{\\$([\\s\\S])*?\\/}";
         string title = TxtSubject.Text;
         do
         {
-            flag1 = false;
-            MatchCollection matchs = Regex.Matches(Result, text2, RegexOptions.IgnoreCase);
+            found = false;
+            MatchCollection matchs = Regex.Matches(Result, pattern, RegexOptions.IgnoreCase);
             if (matchs.Count > 0)
             {
                 foreach (Match match in matchs)
                 {
                     Result = bc.CreateShopHtml(Result);
-                    text1 = match.Value;
-                    Result = Result.Replace(text1, bm.SysLabelProc(text1, title));
-                    flag1 = true;
+                    label = match.Value;
+                    Result = Result.Replace(label, bm.SysLabelProc(label, title));
+                    found = true;
                 }
             }
         }
-        while (flag1);
+        while (found);
         Result = bc.CreateShopHtml(Result);
         return Result;
     }
