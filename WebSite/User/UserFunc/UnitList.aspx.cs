@@ -32,10 +32,10 @@ public partial class User_UserFunc_UnitList : System.Web.UI.Page
         EGV.DataSource = dt;
         EGV.DataBind();
     }
-    public string GetUnit(object o, double precent)
+    public string GetUnit(object o, double percent)
     {
         double value = Convert.ToDouble(o);
-        if (value > 0) { return "<span class='unit'>(" + value * precent + ")</span>"; }
+        if (value > 0) { return "<span class='unit'>(" + value * percent + ")</span>"; }
         else { return ""; }
     }
     protected void EGV_PageIndexChanging(object sender, GridViewPageEventArgs e)

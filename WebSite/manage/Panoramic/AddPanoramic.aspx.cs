@@ -52,9 +52,9 @@ public partial class manage_Panoramic_AddPanoramic : CustomerPageAction
                         string strArrayString = strArray[i];
                         string[] strArrayString1 = strArrayString.Split(new string[] { "</Panoramic_option>" }, StringSplitOptions.None);
                         string strItem = strArrayString1[0];
-                        string[] strNmae = strItem.Split(new string[] { "<ScanName>" }, StringSplitOptions.None);
-                        string[] strNmae2 = strNmae[1].Split(new string[] { "</ScanName>" }, StringSplitOptions.None);
-                        ListItem li = new ListItem(strNmae2[0], strItem);
+                        string[] strName = strItem.Split(new string[] { "<ScanName>" }, StringSplitOptions.None);
+                        string[] strName2 = strName[1].Split(new string[] { "</ScanName>" }, StringSplitOptions.None);
+                        ListItem li = new ListItem(strName2[0], strItem);
                         li.Selected = true;
                         PanoramicViewList_View.Items.Add(li);
                     }
