@@ -46,7 +46,7 @@ namespace EvreTix.Common
         }
 
         /// <summary>The admin area's access rule: only a signed-in administrator may open its pages.</summary>
-        public static void AccessRulo()
+        public static void AccessRule()
         {
             new EvreTix.BLL.B_Admin().CheckIsLogin("");
         }

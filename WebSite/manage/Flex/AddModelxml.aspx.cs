@@ -20,7 +20,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
     protected B_MuTemp tll = new B_MuTemp();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin("");
 

@@ -29,7 +29,7 @@ public partial class manage_Flex_editpic : CustomerPageAction
     protected B_MuTemp tll =new B_MuTemp();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         function.SetPageNoCache();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin("");

@@ -18,7 +18,7 @@ public partial class manage_Flex_span : CustomerPageAction
     protected B_MuTemp temp = new B_MuTemp();
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin("");
         if (Request.QueryString["id"] != null)

@@ -25,7 +25,7 @@ public partial class manage_Mail_MailMorSend : CustomerPageAction
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         if (!Page.IsPostBack)
         {
 
