@@ -6,8 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 
 public partial class Design_Diag_Video_Edit : System.Web.UI.Page
 {
