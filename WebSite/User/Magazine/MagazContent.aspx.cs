@@ -39,7 +39,6 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
             this.BindMaga();
             if (Request.QueryString["pi"] != null)
             {
-                string x = Request.QueryString["pi"];
                 Response.Write("<script>alert('设置成功！');</script>");
             }
         }
@@ -104,7 +103,6 @@ public partial class User_Magazine_MagazContent : System.Web.UI.Page
 
         Allnum.Text = pds.Count.ToString();
         int totalPage = pds.PageCount;
-        int currentPage = pds.CurrentPageIndex;
         int up = page - 1;
         int down = page + 1;
         int lastpage = totalPage;

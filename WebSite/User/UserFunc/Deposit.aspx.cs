@@ -68,7 +68,7 @@ public partial class User_UserFunc_Deposit : System.Web.UI.Page
         mu.BonusLine += DataConvert.CLng(Money * 0.01);//每转入1000,增加10分红线
         buser.UpDateUser(mu);
         buser.ChangeVirtualMoney(mu.UserID, new M_UserExpHis() { score = -Money, detail = "资金转入帐户余额,扣减" + Money, ScoreType = 1 });
-        buser.ChangeVirtualMoney(mu.UserID, new M_UserExpHis() { score = (int)(Money * 0.1), detail = "资金转入帐户余额,赠送10%入理财帐户", ScoreType = 4 }); ;//根据用户的转入金额赠送给用户理财帐户余额
+        buser.ChangeVirtualMoney(mu.UserID, new M_UserExpHis() { score = (int)(Money * 0.1), detail = "资金转入帐户余额,赠送10%入理财帐户", ScoreType = 4 });//根据用户的转入金额赠送给用户理财帐户余额
         #region 增加理财赠送金
         int DID = depBll.Insert(new M_Deposit
         {

@@ -17,7 +17,6 @@ public partial class manage_Flex_AddChart : CustomerPageAction
     ChartCall chart = new ChartCall();
     protected void Page_Load(object sender, EventArgs e)
     {
-        B_Admin badmin = new B_Admin();
         if (!B_ARoleAuth.Check(ZLEnum.Auth.adzone, "ADManage"))
         {
             function.WriteErrMsg("没有权限进行此项操作");
@@ -119,9 +118,9 @@ public partial class manage_Flex_AddChart : CustomerPageAction
     {
         SqlParameter[] parameter = null;
         GetChartParameter(chart, ref parameter);
-        return DataConverter.CLng(SqlHelper.ExecuteNonQuery(CommandType.StoredProcedure,
+        return SqlHelper.ExecuteNonQuery(CommandType.StoredProcedure,
                                                                       "PR_Chart_Upadte",
-                                                                      parameter)) > 0;
+                                                                      parameter) > 0;
     }
     /// <summary>
     /// 添加图表
@@ -131,9 +130,9 @@ public partial class manage_Flex_AddChart : CustomerPageAction
     {
         SqlParameter[] parameter = null;
         GetChartParameter(chart, ref parameter);
-        return DataConverter.CLng(SqlHelper.ExecuteNonQuery(CommandType.StoredProcedure,
+        return SqlHelper.ExecuteNonQuery(CommandType.StoredProcedure,
                                                                       "PR_Chart_Add",
-                                                                      parameter)) > 0;
+                                                                      parameter) > 0;
     }
     /// <summary>
     /// 获取图表参数

@@ -80,12 +80,10 @@ public partial class manage_Flex_AddItempage : CustomerPageAction
 
                 M_MuPage mp = pll.GetSelect(editid);
                 int U_class = mp.U_Class;
-                int u_PageID = mp.U_PageID;
                 int u_Pagenum = mp.U_Pagenum;
                 string u_PageUrl = mp.U_PageUrl;
                 int u_PClass = mp.U_PClass;
                 int u_Tid = mp.U_Tid;
-                string u_Xml = mp.U_Xml;
                 string[] Urls;
                 { //传过来的PageID;得到其他
                     Urls = u_PageUrl.Split(new string[] { "|" }, StringSplitOptions.None);
@@ -119,7 +117,7 @@ public partial class manage_Flex_AddItempage : CustomerPageAction
             pm.U_Xml = xml;
             pm.U_PageID = DataConverter.CLng(id);
             pll.UpdateByID(pm);
-            Response.Redirect("AddModelxml.aspx?id=" + id.ToString());
+            Response.Redirect("AddModelxml.aspx?id=" + id);
             return;
         }
         int Id = pll.insert(pm);

@@ -30,7 +30,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         if (YHmodel.U_Xml != "" && YHmodel.U_Xml.IndexOf("{xml_content}") > -1)
         {
             String[] arr = YHmodel.U_Xml.Split(new String[] { "{xml_content}" }, StringSplitOptions.None);
-            string xmlcontent = arr[1].ToString();
+            string xmlcontent = arr[1];
             if (!IsPostBack)
             {
                Label1.Text = "<script>window.onload=function(){mapIframe.document.body.innerHTML+=\"" + HttpUtility.JavaScriptStringEncode(xmlcontent.Replace("\"", "'")) + "\";}</script>";
@@ -44,7 +44,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
             string[] arr1 = mgg.Split(new String[] { "|" }, StringSplitOptions.None);
             string[] arr2 = yurl.Split(new String[] { "|" }, StringSplitOptions.None);
             Image1.ImageUrl = "/" + SiteConfig.SiteOption.UploadDir + arr2[1];
-            float ik = 580f / DataConverter.CLng(arr1[0].ToString());
+            float ik = 580f / DataConverter.CLng(arr1[0]);
             float imgwidth = DataConverter.CLng(arr1[1]) * ik;
             float imgheigh = DataConverter.CLng(arr1[0]) * ik;
             Image1.Width = (int)imgwidth;
@@ -53,9 +53,9 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         if (mgg != "" && mgg.IndexOf("|") > -1)
         {
             string[] arr1 = mgg.Split(new String[] { "|" }, StringSplitOptions.None);
-            float k = 580f / DataConverter.CLng(arr1[0].ToString());
-            float Maxwidth = DataConverter.CLng(arr1[1].ToString()) * k;
-            float Maxheight =DataConverter.CLng(arr1[0].ToString()) * k;
+            float k = 580f / DataConverter.CLng(arr1[0]);
+            float Maxwidth = DataConverter.CLng(arr1[1]) * k;
+            float Maxheight =DataConverter.CLng(arr1[0]) * k;
             ClientScript.RegisterStartupScript(this.GetType(), "", "<script>var obc = $('mapIframe');obc.style.width=\"" + Maxwidth + "\";obc.style.height=\"" + Maxheight + "\";</script>");
         }
         Call.SetBreadCrumb(Master, "<li><a href='" + CustomerPageAction.customPath2 + "Main.aspx'>工作台</a></li><li><a href='" + CustomerPageAction.customPath2 + "Flex/FlexTemplate.aspx'>Flex管理</a></li><li><a href='FlexTemplate.aspx'>Flex礼品管理</a></li><li class='active'>编辑模板</a></li>");
@@ -86,9 +86,8 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
                     r = new Regex(@"(width\:(.*?).*px\;(.*?).*height\:(.*?).*\;)", RegexOptions.IgnoreCase);
                     getxy = r.Match(conimg).Value;
                     string[] arrhw = getxy.Replace("width: ", "").Replace("height: ", "").Replace("px", "").Replace(" ", "").Split(new String[] { ";" }, StringSplitOptions.None);
-                    string[] arrx = arrxy;
-                    string x = arrx[0];
-                    string y = arrx[1];
+                    string x = arrxy[0];
+                    string y = arrxy[1];
                     htWidth = arrhw[0];
                     htHeight = arrhw[1];
                     strXml.Append("<x>" + x + "</x>");
@@ -113,9 +112,8 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
                     r = new Regex(@"(width\:(.*?).*px\;(.*?).*height\:(.*?).*\;)", RegexOptions.IgnoreCase);
                     getxy = r.Match(conimg).Value;
                     string[] arrhw = getxy.Replace("width: ", "").Replace("height: ", "").Replace("px", "").Replace(" ", "").Split(new String[] { ";" }, StringSplitOptions.None);
-                    string[] arrx = arrxy;
-                    string x = arrx[0];
-                    string y = arrx[1];
+                    string x = arrxy[0];
+                    string y = arrxy[1];
                     htWidth = arrhw[0];
                     htHeight = arrhw[1];
                     strXml.Append("<x>" + x + "</x>");
@@ -140,9 +138,8 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
                     r = new Regex(@"(width\:(.*?).*px\;(.*?).*height\:(.*?).*\;)", RegexOptions.IgnoreCase);
                     getxy = r.Match(conimg).Value;
                     string[] arrhw = getxy.Replace("width: ", "").Replace("height: ", "").Replace("px", "").Replace(" ", "").Split(new String[] { ";" }, StringSplitOptions.None);
-                    string[] arrx = arrxy;
-                    string x = arrx[0];
-                    string y = arrx[1];
+                    string x = arrxy[0];
+                    string y = arrxy[1];
                     htWidth = arrhw[0];
                     htHeight = arrhw[1];
                     strXml.Append("<x>" + x + "</x>");
@@ -158,7 +155,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         }
         M_MuPage GJmodel;
         GJmodel = Pll.GetSelect(pageid);
-        GJmodel.U_Xml = (strXml.ToString() + "{xml_content}" + submitvalue).ToString();
+        GJmodel.U_Xml = strXml.ToString() + "{xml_content}" + submitvalue;
         GJmodel.U_PageID = pageid;
         Pll.GetUpdate(GJmodel);
         function.WriteSuccessMsg("操作成功!", "FlexItemManage.aspx", 3000);

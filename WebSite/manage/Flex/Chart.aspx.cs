@@ -17,7 +17,6 @@ public partial class manage_Flex_Chart : CustomerPageAction
     ChartCall chart = new ChartCall();
     protected void Page_Load(object sender, EventArgs e)
     {
-        B_Admin badmin = new B_Admin();
         if (!B_ARoleAuth.Check(ZLEnum.Auth.adManage, "ADManage"))
         {
             function.WriteErrMsg("没有权限进行此项操作");

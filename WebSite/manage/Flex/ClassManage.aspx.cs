@@ -80,8 +80,8 @@ public partial class manage_Flex_ClassManage : CustomerPageAction
             int id;
             foreach (string s in words)
             {
-                id = DataConverter.CLng(s.ToString());
-                muclass.GetDelete((id));
+                id = DataConverter.CLng(s);
+                muclass.GetDelete(id);
             }
             Response.Redirect("ClassManage.aspx");
         }

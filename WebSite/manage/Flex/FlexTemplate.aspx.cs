@@ -89,8 +89,8 @@ public partial class manage_Flex_FlexTemplate : CustomerPageAction
             int id;
             foreach (string s in words)
             {
-                id = DataConverter.CLng(s.ToString());
-                tll.GetDelete((id));
+                id = DataConverter.CLng(s);
+                tll.GetDelete(id);
             }
             Response.Redirect("FlexTemplate.aspx");
         }

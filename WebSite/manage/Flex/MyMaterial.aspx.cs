@@ -118,7 +118,7 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
         {
             B_Admin badmin = new B_Admin();
             string[] words;
-            string chkImg = Request.Form["chkImg"].ToString();
+            string chkImg = Request.Form["chkImg"];
             words = chkImg.Split(',');
             foreach (string s in words)
             {
@@ -185,7 +185,6 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
         Repeater1.DataBind();
         this.Allnum.Text = fileList.Length.ToString();
         int count = pds.PageCount; //总页数
-        int index = pds.CurrentPageIndex;
         int upindex = pageindex - 1; //上一页
         int downindex = pageindex + 1;  //下一页
         int countindex = count;  //尾页
@@ -239,7 +238,7 @@ public partial class manage_Flex_MyMaterial : CustomerPageAction
     {
         if (Request.Form[paramName] != null && Request.Form[paramName].Length > 0)
         {
-            return Request.Form[paramName].ToString();
+            return Request.Form[paramName];
         }
         else
         {

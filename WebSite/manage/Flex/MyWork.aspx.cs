@@ -149,7 +149,7 @@ public partial class manage_Flex_MyWork : CustomerPageAction
         if (Request.Form["chkImg"] != null && Request.Form["chkImg"] != "")
         {
             B_Admin bll = new B_Admin();
-            string ImgUrlList = Request.Form["chkImg"].ToString();
+            string ImgUrlList = Request.Form["chkImg"];
             string workDir = "/" + userUrl + "/" + bll.GetAdminLogin().UserName + myWork;
             string workPath = Path.GetFullPath(Server.MapPath(workDir)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             foreach (string delFile in ImgUrlList.Split(','))
@@ -236,11 +236,9 @@ public partial class manage_Flex_MyWork : CustomerPageAction
 
         //显示总页数
         int PageCount = pds.PageCount;
-        //显示当前页数
-        int Curr = pds.CurrentPageIndex;
         int uppage = currentpage - 1;
         int nextpage = currentpage + 1;
-        int downpage = PageCount;
+        int lastpage = PageCount;
         if (PageCount <= currentpage)
         {
             nextpage = PageCount;
@@ -264,7 +262,7 @@ public partial class manage_Flex_MyWork : CustomerPageAction
         Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=0>首页</a>";
         Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + uppage.ToString() + ">上一页</a>";
         Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + nextpage.ToString() + ">下一页</a>";
-        Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + downpage.ToString() + ">尾页</a>";
+        Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + lastpage.ToString() + ">尾页</a>";
 
         Nowpage.Text = currentpage.ToString();
         PageSize.Text = PageCount.ToString();

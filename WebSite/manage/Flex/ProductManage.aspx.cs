@@ -63,7 +63,7 @@ public partial class manage_Flex_ProductManage : CustomerPageAction
         {
             foreach (string id in ClassId.Split(','))
             {
-                int superid = DataConverter.CLng(id.ToString());
+                int superid = DataConverter.CLng(id);
                 pll.GetDelete(superid);
             }
             Response.Redirect("productManage.aspx");

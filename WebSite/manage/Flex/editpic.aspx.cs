@@ -26,7 +26,6 @@ public partial class manage_Flex_editpic : CustomerPageAction
             return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
         }
     }
-    protected B_MuTemp tll =new B_MuTemp();
     protected void Page_Load(object sender, EventArgs e)
     {
         function.AccessRule();
@@ -36,17 +35,12 @@ public partial class manage_Flex_editpic : CustomerPageAction
     }
     protected void EBtnSubmit_Click(object sender,EventArgs e)
     {
-        int id = DataConverter.CLng(Request.QueryString["id"]);
-        M_MuTemp mtemp = tll.GetSelect(id);
-        int cl = mtemp.Mu_PClass;
         Response.Write("<script>window.close();</script>");
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
         int id = DataConverter.CLng(Request.QueryString["id"]);
         string editid = Request.QueryString["editid"];
-        M_MuTemp mtemp = tll.GetSelect(id);
-        int cl = mtemp.Mu_PClass;
         B_MuPic bll = new B_MuPic();
         M_MuPic mumodel = new M_MuPic();
         mumodel.p_pic1 = Mu_BackImg1.Text;

@@ -14,8 +14,6 @@ using EvreTix.SQLDAL;
 public partial class manage_Flex_span : CustomerPageAction
 {
     protected B_MuPage tll = new B_MuPage();
-    protected B_MuClass cll = new B_MuClass();
-    protected B_MuTemp temp = new B_MuTemp();
     protected void Page_Load(object sender, EventArgs e)
     {
         function.AccessRule();
@@ -27,12 +25,6 @@ public partial class manage_Flex_span : CustomerPageAction
 
             M_MuPage pageModelC = tll.GetSelect(id);
 
-            int temp1 = pageModelC.U_Class;
-
-            M_MuClass classModelC = cll.GetSelect(temp1);
-
-            M_MuTemp tempModelC = temp.GetSelect(pageModelC.U_Tid);
-            string guige = tempModelC.Mu_Guige;
             string ImageUrl = pageModelC.U_PageUrl;
             if (ImageUrl != "" && ImageUrl.IndexOf("|") > -1)
             {
