@@ -1,4 +1,4 @@
--- Charts (issue 4): the chart popup (manage/Flex/Chart.aspx) and page (AddChart.aspx) add and
+-- Charts: the chart popup (manage/Flex/Chart.aspx) and page (AddChart.aspx) add and
 -- edit them through the two procedures, with the same seven parameters.
 CREATE TABLE zl_chart (
     ChartID INT IDENTITY(1,1) PRIMARY KEY,

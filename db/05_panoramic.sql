@@ -1,4 +1,4 @@
--- Panoramas and their music library (issue 5)
+-- Panoramas and their music library
 CREATE TABLE ZL_DMusic (
     id INT IDENTITY(1,1) PRIMARY KEY,
     MusicName NVARCHAR(100) NOT NULL DEFAULT '',

@@ -1,4 +1,4 @@
--- Issue 6: mailing list (addresses and their types) and the mail templates of bulk mail.
+-- Mailing list (addresses and their types) and the mail templates of bulk mail.
 CREATE TABLE ZL_MailType (
     ID INT IDENTITY(1,1) PRIMARY KEY,
     TypeName NVARCHAR(50) NOT NULL

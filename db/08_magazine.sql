@@ -1,4 +1,4 @@
--- Members' e-magazines (issue 8): pictures and FileName.xml live in the folder Url
+-- Members' e-magazines: pictures and FileName.xml live in the folder Url
 -- (ClientBin/Magazine/<UserID>/<MagName>, relative to the site).
 CREATE TABLE ZL_UserMagazine (
     ID INT IDENTITY(1,1) PRIMARY KEY,

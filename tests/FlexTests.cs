@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using AngleSharp.Dom;
 
-// Issue 3: the Flex designer.
+// The Flex designer.
 public class FlexTests
 {
     static readonly string Tag = "fx" + Guid.NewGuid().ToString("N")[..8];

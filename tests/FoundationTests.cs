@@ -1,4 +1,4 @@
-// Issue 2: signing in, the admin gate, the Design redirects.
+// Signing in, the admin gate, the Design redirects.
 public class FoundationTests
 {
     static string NewMember()

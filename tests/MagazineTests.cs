@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
-// Issue 8: members' e-magazines: create/edit, list, pictures.
+// Members' e-magazines: create/edit, list, pictures.
 public class MagazineTests
 {
     static readonly string Tag = "mag" + Guid.NewGuid().ToString("N")[..8];

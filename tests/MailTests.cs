@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Issue 6: mailing list, address types and bulk mail (/manage/Mail/).
+// Mailing list, address types and bulk mail (/manage/Mail/).
 public class MailTests
 {
     static readonly string U = Guid.NewGuid().ToString("N")[..8];

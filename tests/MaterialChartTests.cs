@@ -2,7 +2,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Microsoft.Data.SqlClient;
 
-// Issue 4: material centre, works and charts. Each test signs in as its own administrator, so its
+// Material centre, works and charts. Each test signs in as its own administrator, so its
 // folders (UploadFiles/ADImageCenter/<name> and <name>Work) hold only its files.
 public class MaterialChartTests : IDisposable
 {

@@ -1,4 +1,4 @@
-// Issue 7: goals (MIS) of a member: goal page, memo/mail/approval lists, quoting a memo.
+// Goals (MIS) of a member: goal page, memo/mail/approval lists, quoting a memo.
 public class MisTests
 {
     static readonly string Tag = "mis" + Guid.NewGuid().ToString("N")[..8];

@@ -2,7 +2,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Issue 9: member money (deposits, transfers, withdrawals, bonuses, exchange, group upgrade).
+// Member money (deposits, transfers, withdrawals, bonuses, exchange, group upgrade).
 public class MoneyTests
 {
     static readonly string Tag = "mon" + Guid.NewGuid().ToString("N")[..8];

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-// Issue 5: panoramas and their music library.
+// Panoramas and their music library.
 public class PanoramicTests
 {
     static readonly string Tag = "pano" + Guid.NewGuid().ToString("N")[..8];
