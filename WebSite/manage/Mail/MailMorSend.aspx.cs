@@ -57,9 +57,9 @@ public partial class manage_Mail_MailMorSend : CustomerPageAction
 
     protected void bindList()
     {
-        B_MailType B_MailType = new B_MailType();
+        B_MailType btype = new B_MailType();
         DataTable dt = new DataTable();
-        dt = B_MailType.Sel();
+        dt = btype.Sel();
         Type.DataSource = dt;
         Type.DataTextField = "TypeName";
         Type.DataValueField = "ID";
